@@ -1,0 +1,11 @@
+using System.Windows;
+
+namespace Ralsavel
+{
+    /// <summary>
+    /// Interaction logic for App.xaml
+    /// </summary>
+    public partial class App : System.Windows.Application
+    {
+    } //End of class: App
+}

@@ -1,0 +1,52 @@
+using Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7032D;
+using System;
+using System.Diagnostics.CodeAnalysis;
+using System.Windows;
+using System.Windows.Data;
+using static Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7032D.Instrument7032D;
+
+namespace Ralsavel.Infrastructure.Converters
+{
+	public class LoopValvePositionToVisibilityConverter : IValueConverter
+	{
+		#region IValueConverter Members
+
+		/// <summary>
+		/// Visible only when the value is a LoopValvePositions and its name equals the parameter
+		/// string exactly, including case. A null or other-typed value is Hidden.
+		/// </summary>
+		public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+		{
+			LoopValvePositions valvePosition;
+
+			if (value == null) return Visibility.Hidden;
+			if (parameter == null) return Visibility.Hidden;
+
+            // A boxed integer or string does not match the pattern and gives Hidden.
+            var x = value;
+            switch (x)
+			{
+                case LoopValvePositions loopValvePositions:
+                    valvePosition = loopValvePositions;
+                    break;
+                default:
+					return Visibility.Hidden;
+			}
+            
+            string valuePosition = parameter.ToString();
+			
+			if (valvePosition.ToString() == valuePosition)
+				return Visibility.Visible;
+			
+				return Visibility.Hidden;
+			
+		}
+
+		public object ConvertBack(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
+		{
+			throw new System.NotSupportedException();
+		}
+
+		#endregion
+	}
+}

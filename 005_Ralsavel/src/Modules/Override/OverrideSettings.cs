@@ -1,0 +1,48 @@
+using Belrador.Common.Modules.Override;
+using Belrador.Ftdi;
+using Belrador.Logging;
+using Ralsavel.Infrastructure.Directories;
+using System;
+
+namespace Ralsavel.Modules.Override
+{
+    public class OverrideSettings : OverrideViewModelBase
+    {
+        static OverrideSettings() => Current = new OverrideSettings();
+
+        /// <summary>
+        /// The map instance is passed to the base before the default file is loaded.
+        /// </summary>
+        private OverrideSettings() : base(OverrideMap.Instance)
+        {
+            LoadDefaultFile();
+        }
+
+        public static OverrideSettings Current { get; }
+
+        public OverrideItem E7032 => this["E7032"];
+
+        /// <summary>
+        /// Each board lookup uses the root key plus its FTDI channel as set in OverrideMap.
+        /// </summary>
+        public OverrideItem Unicard7 => this["E7032", FtdiChannel.Channel_A];
+
+        public OverrideItem StreamController => this["E7032", FtdiChannel.Channel_C];
+
+        public OverrideItem LoopController => this["E7032", FtdiChannel.Channel_D];
+
+        public override void OnLoadDefaultFileException(Exception ex)
+        {
+            // Load failures are only logged, so settings keep whatever values they had before the
+            // load.
+            DebugLog.WriteToLog(Paths.Current.Logs, ex, "");
+        }
+
+        protected override void SetFileExtensionAndFolderPath()
+        {
+            DefaultExtension = "7032.Override";
+            DefaultSelectedExportFormat = "7032.Override";
+            DefaultFolder = Paths.Current.Configuration;
+        }
+    }
+}

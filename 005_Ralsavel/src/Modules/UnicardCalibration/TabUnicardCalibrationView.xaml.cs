@@ -1,0 +1,15 @@
+using System.Windows.Controls;
+
+namespace Ralsavel.Modules.UnicardCalibration
+{
+    public partial class TabUnicardCalibrationView : UserControl
+    {
+        /// <summary>
+        /// Code-behind only; the view has no logic of its own.
+        /// </summary>
+        public TabUnicardCalibrationView()
+        {
+            InitializeComponent();
+        }
+    }
+}
