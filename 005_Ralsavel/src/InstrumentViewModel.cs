@@ -1,4 +1,3 @@
-using Ralsavel.Infrastructure;
 using Ralsavel.Modules.ApplicationStatus;
 using Ralsavel.Modules.Configuration;
 using Ralsavel.Modules.TwoWayValveCalibration;

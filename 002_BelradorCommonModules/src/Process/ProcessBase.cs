@@ -4,7 +4,6 @@ using Belrador.MVVM.Models.Base;
 using Belrador.Common.Modules.ApplicationStatus.Publishers;
 using Belrador.Common.Modules.ApplicationStatus.ViewModels;
 using Belrador.Common.Modules.Process.Commands;
-using Belrador.Common.Modules.ApplicationStatus.Events;
 using Belrador.Common.Modules.StepStatus.Events;
 using Belrador.Common.Modules.StepStatus.Models;
 using Prism.Events;

@@ -1,6 +1,4 @@
 using Belrador.IMS.Enums;
-using Belrador.Logging;
-using Prism.Logging;
 using Prism.Mvvm;
 using System;
 using System.Collections.Generic;
@@ -1029,9 +1027,9 @@ namespace Belrador.IMS.Models
 
         /// <summary>
         /// Byte form of Convert1 for writing straight to the port; unlike Convert1 it keeps the
-        /// carriage return. UseChecksum is not read here either.
+        /// carriage return. UseChecksum and appendCarriageReturn are not read here either.
         /// </summary>
-        public byte[] ConvertToBuffer(IMSCommands Command, string Value = "", bool UseChecksum = true)
+        public byte[] ConvertToBuffer(IMSCommands Command, string Value = "", bool UseChecksum = true, bool appendCarriageReturn = true)
         {
             if (Command == IMSCommands.S)
             {

@@ -10,6 +10,15 @@ namespace Belrador.IMS.Valves
         SixteenPort,
         TwoWayEightPort,
         TwoWayTenPort,
-        TwoWaySixteenPort
+        TwoWaySixteenPort,
+        MX,
+        // One valve can be named by the configuration, the display and the calibration: the
+        // names below are aliases, so each comparison sees the value the user picked.
+        None = Unknown,
+        NotConfigured = Unknown,
+        HighFlow8Port = TwoWayEightPort,
+        EightPortLoopValve = TwoWayEightPort,
+        TenPort = TwoWayTenPort,
+        TenPortLoopValve = TwoWayTenPort
     }
 }

@@ -1,6 +1,6 @@
 using Belrador.Common.Modules.ApplicationStatus.Publishers;
 using Belrador.Common.Modules.ApplicationStatus.ViewModels;
-using Belrador.Instruments.AutoSamplers.Rotary.Enums;
+using Belrador.IMS.Valves;
 using Ralsavel.Modules.IdleSetpoints.Process;
 using Ralsavel.Models.Instruments;
 using Ralsavel.Modules.Configuration;
@@ -59,7 +59,7 @@ namespace Ralsavel.Models
         {
             // The two-way rotary settings are pushed only when a non-default valve type is
             // configured. Run current is optional.
-            if(ConfigurationViewModel.TwoWayValveType != default(TwoWayValveType))
+            if(ConfigurationViewModel.TwoWayValveType != default(ValveControllerType))
             {
                 Instrument7032D.SetTwoWayStepsPerFullRevolution(RotaryValveCalibrationViewModel.StepsPerRotation);
                 Instrument7032D.SetTwoWayBackLashOffset(RotaryValveCalibrationViewModel.MovementOffset);

@@ -4,7 +4,6 @@ using Belrador.Common.Modules.Timers;
 using Belrador.IMS.Enums;
 using Ralsavel.Modules.Temperatures;
 using Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7032D;
-using Belrador.Instruments.AutoSamplers.Rotary.Models.E7032D.Errors;
 using Belrador.Instruments.AutoSamplers.Rotary.Models.E7032D;
 using Prism.Events;
 using Ralsavel.Models.Instruments;

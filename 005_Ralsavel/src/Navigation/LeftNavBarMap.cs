@@ -12,7 +12,6 @@ using Ralsavel.Modules.Temperatures;
 using Ralsavel.Modules.TwoWayValveCalibration;
 using Ralsavel.Modules.UnicardCalibration;
 using Ralsavel.Modules.Backflush;
-using Belrador.Common.Modules.Navigation.LeftNavBar.Button.Navigation;
 using Belrador.Common.Modules.Navigation.LeftNavBar.Factory.Parameters;
 using Belrador.Common.Modules.Navigation.LeftNavBar.Item.Base;
 using Belrador.Common.Modules.Navigation.LeftNavBar.Map;

@@ -1,7 +1,6 @@
 using Belrador.Common.Modules.ApplicationStatus.ViewModels.Base;
 using Belrador.Common.Modules.Process.Events;
 using Prism.Events;
-using Prism.Mvvm;
 using System;
 
 namespace Belrador.Common.Modules.Process.ViewModels

@@ -1,6 +1,4 @@
-using Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7032D;
 using System;
-using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Data;
 using static Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7032D.Instrument7032D;

@@ -1,7 +1,4 @@
-using Belrador.IMS.Enums;
-using Belrador.IMS.Extensions;
 using System;
-using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Data;
 

@@ -1,6 +1,5 @@
 using Belrador.Common.Directories;
 using Ralsavel.Properties;
-using Ralsavel.Infrastructure.Directories;
 using System.Resources;
 
 namespace Ralsavel.Infrastructure.Directories

@@ -10,6 +10,7 @@ namespace Ralsavel.Infrastructure.Enums
         One,
         Two,
         Four,
+        Five,
         Six,
         Eight,
         Ten,

@@ -1,5 +1,4 @@
 using Belrador.MVVM.Events;
-using Ralsavel.Logic.Models.Configs;
 using Prism.Events;
 using System.Runtime.CompilerServices;
 

@@ -1,5 +1,4 @@
 using Belrador.MVVM.Events;
-using Ralsavel.Logic.Models.Temperatures;
 using Prism.Events;
 using System.Runtime.CompilerServices;
 

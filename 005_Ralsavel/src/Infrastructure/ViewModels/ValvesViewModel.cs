@@ -2,7 +2,6 @@ using Belrador.Instruments.AutoSamplers.Rotary.Interfaces.E7032D;
 using Belrador.SL2.ViewModels.Base;
 using Belrador.SLX.Events;
 using Prism.Events;
-using System;
 using System.ComponentModel;
 
 namespace Ralsavel.Infrastructure.ViewModels

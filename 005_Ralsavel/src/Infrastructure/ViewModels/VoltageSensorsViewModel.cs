@@ -1,10 +1,9 @@
 using Belrador.Instruments.AutoSamplers.Rotary.Interfaces.E7032D;
-using Belrador.SL2.Interfaces;
+using Belrador.SL2.Models.Base;
 using Belrador.SL2.ViewModels.Base;
 using Belrador.SLX.Events;
 using Ralsavel.Infrastructure.Events;
 using Prism.Events;
-using System;
 using static Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7032D.Instrument7032D;
 
 namespace Ralsavel.Infrastructure.ViewModels

@@ -1,5 +1,4 @@
 using Belrador.Common.Modules.ApplicationStatus.ViewModels;
-using Belrador.MVVM.ViewModels.Base;
 using Belrador.SLX.Events;
 using Ralsavel.Properties;
 using Prism.Events;

@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using Belrador.Common.Enums;
 using Belrador.IMS.Valves;
-using Belrador.MVVM.Models;
 using Belrador.MVVM.ViewModels;
 using Belrador.MVVM.ViewModels.Base;
 using Ralsavel.Infrastructure.Directories;

@@ -1,5 +1,4 @@
 using Belrador.Common.Modules.Navigation.LeftNavBar.ViewModels;
-using Ralsavel.Infrastructure.ViewModels.Base;
 using Ralsavel.Models.Instruments;
 using Prism.Events;
 

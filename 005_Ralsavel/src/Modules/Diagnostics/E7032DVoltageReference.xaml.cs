@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Documents;
 
 namespace Ralsavel.Modules.Diagnostics
 {

@@ -1,6 +1,3 @@
-using Ralsavel.Infrastructure.Views.Base;
-using System.Windows.Controls;
-using WDataGrid = Telerik.Windows.Controls.GridViewDataColumn;
 
 namespace Ralsavel.Modules.Diagnostics
 {

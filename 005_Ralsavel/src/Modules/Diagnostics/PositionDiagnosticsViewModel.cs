@@ -1,9 +1,7 @@
 using Belrador.Common.Modules.ApplicationStatus.Publishers;
-using Belrador.Common.Models;
 using Belrador.Common.Utils;
 using Belrador.Instruments.AutoSamplers.Rotary.Enums;
 using Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7016;
-using Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7032D;
 using Belrador.Instruments.AutoSamplers.Rotary.Interfaces.E7032D;
 using Ralsavel.Infrastructure.Events;
 using Ralsavel.Infrastructure.ViewModels.Base;
@@ -16,8 +14,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Instrument7032D = Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7032D.Instrument7032D;
-using MVVM = Belrador.MVVM;
-using System.Security.Policy;
 using System.Diagnostics;
 
 namespace Ralsavel.Modules.Diagnostics

@@ -1,5 +1,3 @@
-using Belrador.Common.Controls.Leds;
-using System.Windows;
 using System.Windows.Controls;
 
 namespace Ralsavel.Modules.Display

@@ -1,7 +1,6 @@
 using Belrador.MVVM.ViewModels;
 using Belrador.MVVM.ViewModels.Base;
 using Ralsavel.Infrastructure.Directories;
-using Ralsavel.Models.Methods;
 using Ralsavel.Modules.Configuration;
 using System.ComponentModel;
 using System;

@@ -2,11 +2,9 @@ using Belrador.Common.Modules.ApplicationStatus.Events;
 using Belrador.Common.Modules.Navigation.LeftNavBar.ViewModels;
 using Belrador.Common.Modules.Process.Commands;
 using Belrador.MVVM.Commands;
-using Belrador.MVVM.Events;
 using Ralsavel.Infrastructure.Enums;
 using Ralsavel.Infrastructure.ViewModels;
 using Prism.Events;
-using System;
 using System.ComponentModel;
 
 namespace Ralsavel.Modules.Pressurize

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Collections.Specialized;
 using System.Windows;
-using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.GridView;
 using System.Windows.Controls;
 
@@ -10,7 +9,7 @@ namespace Ralsavel.Modules.Sequence
     /// <summary>
     /// Shows each row's one-based position in the grid's items rather than a bound value.
     /// </summary>
-    class RowNumberColumn : GridViewColumn
+    class RowNumberColumn : Telerik.Windows.Controls.GridViewColumn
     {
         public override FrameworkElement CreateCellElement(GridViewCell cell, object dataItem)
         {

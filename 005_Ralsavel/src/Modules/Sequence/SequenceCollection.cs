@@ -1,6 +1,5 @@
 using Belrador.Common.Modules.Sequence.Enums;
 using Belrador.MVVM.Models.Base;
-using System.Xml.Serialization;
 
 namespace Ralsavel.Modules.Sequence
 {

@@ -1,6 +1,4 @@
-using System.Windows;
 using System.Windows.Controls;
-using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.GridView;
 
 namespace Ralsavel.Modules.Sequence

@@ -2,7 +2,6 @@ using Belrador.MVVM.Interfaces;
 using Belrador.MVVM.Models;
 using Belrador.MVVM.Models.Base;
 using System;
-using System.Xml.Serialization;
 
 namespace Ralsavel.Modules.Sequence
 {

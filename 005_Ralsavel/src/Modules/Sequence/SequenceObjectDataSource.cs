@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Belrador.Common.Modules.Sequence;
+using Belrador.Common.Modules.Sequence.Enums;
 
 namespace Ralsavel.Modules.Sequence
 {
@@ -33,7 +33,7 @@ namespace Ralsavel.Modules.Sequence
                 //this function gets invoked twice when programmatically binding object as data source to grid;
                 //that is why it is necessary to handle null values in the custom query.
                 List<SequenceItem> result = obj.Collection
-                                               .Where(t => t.Status != Enums.SequenceStatus.Deleted)
+                                               .Where(t => t.Status != SequenceStatus.Deleted)
                                                .ToList();
 
 

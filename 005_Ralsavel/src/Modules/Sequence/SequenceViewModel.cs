@@ -2,23 +2,15 @@ using Belrador.Common.Modules.Sequence.Enums;
 using Belrador.Common.Modules.Sequence.ViewModels;
 using Belrador.Instruments.AutoSamplers.Rotary.Enums;
 using Belrador.MVVM.Commands;
-using Belrador.MVVM.EventAggregatorEvents;
-using Belrador.MVVM.Interfaces;
-using Belrador.MVVM.Models;
 using Ralsavel.Controls;
 using Ralsavel.Infrastructure.Directories;
-using Ralsavel.Infrastructure.Events;
 using Prism.Events;
 using System;
 using System.ComponentModel;
 using System.Collections.Specialized;
-using System.IO;
 using System.Linq;
-using System.Windows;
-using System.Windows.Controls;
 using Telerik.Reporting;
 using Telerik.Reporting.Processing;
-using Ralsavel.Infrastructure;
 using System.Windows.Forms;
 
 namespace Ralsavel.Modules.Sequence

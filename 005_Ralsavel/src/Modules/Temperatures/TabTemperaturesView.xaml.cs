@@ -1,4 +1,3 @@
-using Ralsavel.Common;
 using System.Windows.Controls;
 
 namespace Ralsavel.Modules.Temperatures

@@ -1,9 +1,6 @@
 using Belrador.MVVM.ViewModels;
 using Belrador.MVVM.ViewModels.Base;
-using Ralsavel.Common;
 using Ralsavel.Infrastructure.Directories;
-using Ralsavel.Infrastructure.Events;
-using Ralsavel.Modules.ViewModels;
 using Prism.Events;
 using System.ComponentModel;
 

@@ -1,16 +1,9 @@
-using Belrador.Common.Extensions;
-using Belrador.Common.Models.Base;
 using Belrador.Common.Utils;
 using Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7032D;
 using Belrador.Logging;
-using Belrador.SL2.Extensions;
-using Belrador.SL2.Models;
-using Belrador.SL2.Models.Base.Interfaces;
-using Belrador.SL2.ViewModels;
 using Ralsavel.Infrastructure.Directories;
 using Ralsavel.Infrastructure.Models.Steps.Base;
 using Ralsavel.Models;
-using Ralsavel.Modules.Configuration;
 using System;
 using System.Collections.Generic;
 using System.Linq;

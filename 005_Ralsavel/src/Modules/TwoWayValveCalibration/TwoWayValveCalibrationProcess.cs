@@ -1,7 +1,4 @@
-using Belrador.Common;
 using Belrador.Common.Modules.Process;
-using Belrador.Common.Modules.Process.Commands;
-using Belrador.SL2.Extensions;
 using Ralsavel.Models;
 using Prism.Events;
 using System.Collections.ObjectModel;

@@ -1,8 +1,6 @@
-using Belrador.Common.Modules.Process;
 using Belrador.Common.Modules.Process.Commands;
 using Belrador.MVVM.Commands;
 using Belrador.MVVM.ViewModels.Base;
-using Belrador.SL2.ViewModels;
 using Ralsavel.Models;
 using Prism.Events;
 using System;

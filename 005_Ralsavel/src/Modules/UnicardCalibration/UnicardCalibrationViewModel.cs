@@ -1,4 +1,3 @@
-using Belrador.Instruments.AutoSamplers.Rotary.Interfaces;
 using Belrador.Instruments.AutoSamplers.Rotary.Interfaces.E7032D;
 using Belrador.MVVM.Commands;
 using Belrador.MVVM.ViewModels.Base;

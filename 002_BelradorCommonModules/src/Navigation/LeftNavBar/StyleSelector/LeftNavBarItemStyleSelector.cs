@@ -3,7 +3,6 @@ using Belrador.Common.Modules.Navigation.LeftNavBar.Item.Base;
 using System;
 using System.Diagnostics;
 using System.Windows;
-using System.Windows.Controls;
 
 namespace Belrador.Common.Modules.Navigation.LeftNavBar.StyleSelector
 {

@@ -1,5 +1,4 @@
 using Belrador.Common.Modules.Method.Maps;
-using Belrador.Common.Modules.Method.ViewItem;
 using Belrador.Common.Modules.Navigation.Button;
 using Belrador.Common.Modules.Navigation.Item.Base;
 using Belrador.Common.Modules.Navigation.LeftNavBar.Button.Base;

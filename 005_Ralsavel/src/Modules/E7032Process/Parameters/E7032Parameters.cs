@@ -1,7 +1,6 @@
 namespace Ralsavel.Modules.E7032Process.Parameters {
     using Belrador.Common.Modules.Process;
     using Belrador.Instruments.AutoSamplers.Rotary.Enums;
-    using Ralsavel.Infrastructure.Models.Steps;
     using Ralsavel.Infrastructure.Models.Steps.Base;
     using Ralsavel.Modules.Configuration;
     using Ralsavel.Modules.Method;

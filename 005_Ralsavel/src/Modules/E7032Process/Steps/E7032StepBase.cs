@@ -1,7 +1,5 @@
 namespace Ralsavel.Modules.E7032Process.Steps {
     using System;
-    using Belrador.Instruments.AutoSamplers.Rotary.Enums;
-    using Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7032D;
     using Ralsavel.Infrastructure.Models.Steps.Base;
     using Ralsavel.Modules.E7032Process.Parameters;
     using CoreBase = Ralsavel.Models.CoreBase;

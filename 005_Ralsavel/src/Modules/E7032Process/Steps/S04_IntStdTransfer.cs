@@ -1,7 +1,6 @@
 namespace Ralsavel.Modules.E7032Process.Steps {
     using Belrador.Instruments.AutoSamplers.Rotary.Enums;
     using Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7032D;
-    using Ralsavel.Infrastructure.Models.Processors;
     using Ralsavel.Models;
     using Ralsavel.Modules.E7032Process.Parameters;
 

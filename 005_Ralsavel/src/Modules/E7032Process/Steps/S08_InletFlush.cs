@@ -1,6 +1,5 @@
 namespace Ralsavel.Modules.E7032Process.Steps {
     using Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7032D;
-    using Ralsavel.Infrastructure.Models.Processors;
     using Ralsavel.Models;
     using Ralsavel.Modules.E7032Process.Parameters;
 

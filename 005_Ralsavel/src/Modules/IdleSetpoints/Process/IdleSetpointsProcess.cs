@@ -2,7 +2,6 @@ using Belrador.Common.Modules.Process;
 using Ralsavel.Models;
 using Ralsavel.Modules.IdleSetpoints.Process.Parameters;
 using Ralsavel.Modules.IdleSetpoints.Process.Steps;
-using Ralsavel.Modules.Temperatures;
 using Prism.Events;
 
 namespace Ralsavel.Modules.IdleSetpoints.Process

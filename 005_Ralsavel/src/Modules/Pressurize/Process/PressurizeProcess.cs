@@ -2,7 +2,6 @@ using Belrador.Common.Modules.Process;
 using Ralsavel.Infrastructure.Enums;
 using Ralsavel.Modules.Pressurize.Process.Parameters;
 using Prism.Events;
-using Belrador.Common.Modules.Timers;
 using Ralsavel.Modules.Pressurize.Process.Steps;
 
 namespace Ralsavel.Modules.Pressurize.Process

@@ -3,7 +3,6 @@ namespace Ralsavel.Modules.Sequence.Process {
     using Belrador.Common.Globalization.Dictionaries;
     using Belrador.Common.Modules.Process;
     using Ralsavel.Infrastructure.Events;
-    using Ralsavel.Infrastructure.Processes.Parameters;
     using Ralsavel.Models;
     using Ralsavel.Modules.E7032Process;
     using Prism.Events;

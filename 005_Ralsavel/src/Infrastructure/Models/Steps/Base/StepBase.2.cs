@@ -6,10 +6,8 @@ using Belrador.Instruments.AutoSamplers.Rotary.Enums;
 using Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7032D;
 using Belrador.Logging;
 using Ralsavel.Infrastructure.Directories;
-using Ralsavel.Infrastructure.Interfaces.Instruments;
 using Ralsavel.Models;
 using System;
-using System.Linq;
 
 namespace Ralsavel.Infrastructure.Models.Steps.Base
 {

@@ -1,9 +1,6 @@
-using Belrador.Common.Modules.Timers;
-using Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7032D;
 using Ralsavel.Infrastructure.Events;
 using Ralsavel.Infrastructure.Models.Steps.Base;
 using Ralsavel.Models;
-using Ralsavel.Models.Instruments;
 using Ralsavel.Modules.Backflush.Process.Parameters;
 using System;
 

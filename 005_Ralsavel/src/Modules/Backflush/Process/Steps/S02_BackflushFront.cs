@@ -1,5 +1,4 @@
 using Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7032D;
-using Ralsavel.Infrastructure.Events;
 using Ralsavel.Models;
 using Ralsavel.Modules.Backflush.Process.Parameters;
 

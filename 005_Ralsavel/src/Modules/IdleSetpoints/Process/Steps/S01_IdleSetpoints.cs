@@ -1,4 +1,3 @@
-using Ralsavel.Fundamentals;
 using Ralsavel.Infrastructure.Models.Steps.Base;
 using Ralsavel.Models;
 using Ralsavel.Modules.IdleSetpoints.Process.Parameters;

@@ -1,12 +1,8 @@
-using Belrador.Common.Modules.Process.Steps.Base;
 using Belrador.Instruments.AutoSamplers.Rotary.Enums;
 using Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7032D;
-using Belrador.SL2.Models.Base;
 using Ralsavel.Infrastructure.Enums;
 using Ralsavel.Models;
 using Ralsavel.Modules.Pressurize.Process.Parameters;
-using Ralsavel.Properties;
-using Prism.Events;
 
 namespace Ralsavel.Modules.Pressurize.Process.Steps
 {

@@ -1,8 +1,5 @@
-using Belrador.Common.Modules.Process.Steps.Base;
 using Ralsavel.Models;
 using Ralsavel.Modules.Pressurize.Process.Parameters;
-using Ralsavel.Properties;
-using System.Diagnostics;
 
 namespace Ralsavel.Modules.Pressurize.Process.Steps
 {

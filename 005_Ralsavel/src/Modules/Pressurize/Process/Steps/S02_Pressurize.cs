@@ -1,6 +1,5 @@
 using Ralsavel.Models;
 using Ralsavel.Modules.Pressurize.Process.Parameters;
-using Ralsavel.Properties;
 using System.Diagnostics;
 
 namespace Ralsavel.Modules.Pressurize.Process.Steps

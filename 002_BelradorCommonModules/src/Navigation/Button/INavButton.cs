@@ -1,0 +1,15 @@
+using System;
+using System.ComponentModel;
+
+namespace Belrador.Common.Modules.Navigation.Button
+{
+    /// <summary>
+    /// A selectable navigation button; listeners follow IsSelected through PropertyChanged.
+    /// </summary>
+    public interface INavButton : INotifyPropertyChanged
+    {
+        Guid UniqueId { get; }
+
+        bool IsSelected { get; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Belrador.SL2.Interfaces
+{
+    /// <summary>
+    /// Configures a voltage sensor.
+    /// </summary>
+    public interface IVoltageSensorConfig : IAnalogInConfig
+    {
+    }
+}
