@@ -93,7 +93,7 @@ namespace Ralsavel.Tests.App
         }
 
         [Fact]
-        public void StartUp_BuildsInstrumentCoreAndNavigationUnconnected_WithTheBoardReadFromTheInstalledFile()
+        public void StartUp_BuildsInstrumentCoreAndNavigationUnconnected_WithTheBoardReadFromTheInstalledFile_AndTheSavedTemperaturesReachTheCore()
         {
             Paths.Current.CreateDirectories();
             foreach (var file in Directory.GetFiles(Paths.Current.Configuration, "Default.7032.*").Concat(Directory.GetFiles(Paths.Current.Calibration)))
@@ -101,6 +101,10 @@ namespace Ralsavel.Tests.App
             File.WriteAllText(BoardFile, Properties.Resources.Unicard7.Replace("DisplayName=\"Rotary Valve\"", "DisplayName=\"Valve Plate\""));
             Files.Current.InstallUnicards();
             var eventAggregator = new EventAggregator();
+            var temperatures = new TemperaturesViewModel(eventAggregator);
+            temperatures.LoadDefaultFile();
+            temperatures.IdleRotaryValvePlate = 77;
+            Assert.True(temperatures.SaveToDefaultFile());
             var configuration = new ConfigurationViewModel(eventAggregator);
             configuration.LoadDefaultFile();
             var calibration = new RotaryValveCalibrationViewModel();
@@ -115,6 +119,7 @@ namespace Ralsavel.Tests.App
                 Assert.False(core.IsCommunicating);
                 Assert.Equal("Valve Plate", instrument.TemperatureZones.RotaryValve.DisplayName.Value);
                 Assert.Equal("Canister Pressure", instrument.PressureSensors.P1.DisplayName.Value);
+                Assert.Equal(77, core.Temperatures.IdleRotaryValvePlate);
             }
         }
     }
