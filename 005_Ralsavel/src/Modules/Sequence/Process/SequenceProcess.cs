@@ -112,6 +112,7 @@ namespace Ralsavel.Modules.Sequence.Process {
                     item.Error = ErrorDictionary.GetErrorMessage(ErrorDictionary.Keys.Err_NoMethodLoaded);
                     isCancelled = true;
                     CleanUp(isCancelled, item);
+                    CleanUp(isCancelled);
 
                     return isCancelled;
                 }

@@ -1,0 +1,75 @@
+using System.IO;
+using Belrador.IMS.Valves;
+using Ralsavel.Infrastructure.Enums;
+using Ralsavel.Modules.Configuration;
+using Ralsavel.Modules.Method;
+using Ralsavel.Modules.Override;
+using Ralsavel.Modules.Temperatures;
+using Ralsavel.Modules.TwoWayValveCalibration;
+using Ralsavel.Tests.App;
+using Xunit;
+
+namespace Ralsavel.Tests.Jobs
+{
+    /// <summary>
+    /// The settings pages edited in their tabs and saved with their SETTINGS > FILE commands, and
+    /// a method saved under the methods folder; each is read back as the program reads it.
+    /// </summary>
+    [Collection("Paths")]
+    public class SettingsFilesTests
+    {
+        [Fact]
+        public void EditedSettingsAndMethod_AreSavedAndLoadedBack()
+        {
+            using var rig = new JobsFixture();
+            var overrides = (OverrideSettings)rig.Tab(Views.Override);
+            var previousLoopComport = overrides.LoopController.Comport;
+            try
+            {
+                var configuration = (ConfigurationViewModel)rig.Tab(Views.Configuration);
+                configuration.FlushTime = 2.5;
+                configuration.HasTedlarBag = true;
+                configuration.TwoWayValveType = ValveControllerType.TwoWayTenPort;
+                rig.Press("Save Configuration");
+                rig.Temperatures.IdleTransferLine = 65;
+                rig.Temperatures.BakeOutTimeOut = 0.5;
+                rig.Press("Save Temperatures");
+                var rotary = ((TwoWayValveCalibrationViewModel)rig.Tab(Views.TwoWayRotaryValveCalibration)).RotaryValveCalibrationViewModel;
+                rotary.MovementOffset = 12000;
+                rotary.RunCurrent = 50;
+                rig.Press("Save Rotary Valve Calibration");
+                overrides.LoopController.Comport = 12;
+                rig.Press("Save Override");
+                // "Save Method" asks for the file name in a dialog; a sequence row names the file.
+                var method = (MethodViewModel)rig.Tab(Views.Method);
+                method.SampleFlushDuration = 0.05;
+                method.IsUseCryofocuser = true;
+                method.GCTransferLineTemperature = 120;
+                var methodFile = Path.Combine(method.DefaultFolder, "Short." + method.DefaultExtension);
+                Assert.True(method.SaveToPath(methodFile));
+
+                var loadedConfiguration = new ConfigurationViewModel(rig.EventAggregator);
+                loadedConfiguration.LoadDefaultFile();
+                var loadedTemperatures = new TemperaturesViewModel(rig.EventAggregator);
+                loadedTemperatures.LoadDefaultFile();
+                var loadedRotary = new RotaryValveCalibrationViewModel();
+                loadedRotary.LoadDefaultFile();
+                overrides.LoopController.Comport = 0;
+                overrides.LoadDefaultFile();
+                var loadedMethod = new MethodViewModel(loadedConfiguration.ShallowCloneOfUnderLyingModel());
+                Assert.True(loadedMethod.LoadFromPath(methodFile));
+
+                Assert.Equal((2.5, true, ValveControllerType.TwoWayTenPort), (loadedConfiguration.FlushTime, loadedConfiguration.HasTedlarBag, loadedConfiguration.TwoWayValveType));
+                Assert.Equal(45.0, loadedConfiguration.MaximumPressure);
+                Assert.Equal((65d, 0.5), (loadedTemperatures.IdleTransferLine, loadedTemperatures.BakeOutTimeOut));
+                Assert.Equal((12000, (byte?)50), (loadedRotary.MovementOffset, loadedRotary.RunCurrent));
+                Assert.Equal((byte)12, overrides.LoopController.Comport);
+                Assert.Equal((0.05, true, 120d), (loadedMethod.SampleFlushDuration, loadedMethod.IsUseCryofocuser, loadedMethod.GCTransferLineTemperature));
+            }
+            finally
+            {
+                overrides.LoopController.Comport = previousLoopComport;
+            }
+        }
+    }
+}
