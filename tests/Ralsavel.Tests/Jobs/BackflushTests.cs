@@ -52,7 +52,7 @@ namespace Ralsavel.Tests.Jobs
                 if (e.PropertyName != "BackFlushControlValve") return;
                 if (!e.Value)
                 {
-                    flushes.Last().Open.Stop();
+                    flushes.LastOrDefault()?.Open.Stop();
                     return;
                 }
                 flushes.Add(new Flush { Port = rig.Instrument.StreamSelectValvePosition, IsBack = rig.Instrument.Valves.ThreeWayValve, Open = Stopwatch.StartNew() });
