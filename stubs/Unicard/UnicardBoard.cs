@@ -1,3 +1,4 @@
+// Stand-in for the Unicard 7 I/O board at the far end of the SL2 serial line.
 using System;
 using System.Collections.Generic;
 using Belrador.SL2.Extensions;
@@ -10,7 +11,7 @@ namespace Unicard.Board
     /// Stands in for the Unicard I/O board at the far end of the serial line (Belrador.SL2's
     /// RS232): it attaches itself in place of port "COM" + comport, takes the host's SL2 frames and
     /// answers each with a board frame (the format is documented on ProcessUnicard).
-    /// <para>Each host frame: a zone whose heater bit is on warms by HeatingPerFrame; with the bit
+    /// <para>Each host frame: a zone whose heater bit is on warms by 2 degC; with the bit
     /// off it cools by CoolingPerFrame, not below Ambient. The outputs received are kept (read them
     /// with Solenoid, Heater, LED, ...) and echoed in the answer. GC inputs, analog input voltages
     /// (pressures, encoder voltages) and temperatures are what the test sets. While IsAnswering is
@@ -18,6 +19,7 @@ namespace Unicard.Board
     /// </summary>
     public sealed class UnicardBoard : ISerialLine, IDisposable
     {
+        private const double HeatingPerFrame = 2;
         private readonly object _Lock = new object();
         private readonly byte _BoardNumber;
         private readonly byte _Comport;
@@ -37,20 +39,11 @@ namespace Unicard.Board
             RS232.Attach(comport, this);
         }
 
-        public double Ambient { get; set; } = 25;
-
-        public double HeatingPerFrame { get; set; } = 2;
+        public double Ambient { get; } = 25;
 
         public double CoolingPerFrame { get; set; } = 0.2;
 
         public bool IsAnswering { get; set; } = true;
-
-        /// <summary>
-        /// The number of valid host frames received.
-        /// </summary>
-        public int FramesReceived { get; private set; }
-
-        public bool IsOpen { get; private set; }
 
         #region Inputs set by the test
         public void SetTemperature(int channel, double degC)
@@ -100,12 +93,10 @@ namespace Unicard.Board
         #region Serial line
         void ISerialLine.Open()
         {
-            IsOpen = true;
         }
 
         void ISerialLine.Close()
         {
-            IsOpen = false;
         }
 
         byte[] ISerialLine.ReadAvailable()
@@ -125,7 +116,6 @@ namespace Unicard.Board
                 _FromHost.AddRange(data);
                 while (ProcessUnicard.TryTakeFrame(_FromHost, _BoardNumber, ProcessUnicard.OutputPayloadLength, out var payload))
                 {
-                    FramesReceived++;
                     _Outputs = payload;
                     UpdateTemperatures();
                     if (IsAnswering)

@@ -1,11 +1,6 @@
 namespace Belrador.ThirdParty.TelerikUI.Views
 {
-  using System.Windows;
   using System.Windows.Controls;
-  using Belrador.Common.Modules.Navigation;
-  using Belrador.SL2.Interfaces;
-  using Telerik.Windows.Controls;
-  using System.Windows.Media.Animation;
 
   /// <summary>
   /// Interaction logic for LeftNavBarView.xaml

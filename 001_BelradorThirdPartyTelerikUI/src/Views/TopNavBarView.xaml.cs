@@ -1,8 +1,6 @@
 namespace Belrador.ThirdParty.TelerikUI.Views
 {
   using System.Windows.Controls;
-  using System.Windows.Media.Animation;
-  using Telerik.Windows.Controls;
 
   /// <summary>
   /// Interaction logic for TopNavBarView.xaml

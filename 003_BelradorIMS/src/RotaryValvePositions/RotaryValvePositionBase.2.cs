@@ -1,6 +1,5 @@
 namespace Belrador.IMS.RotaryValvePositions
 {
-    using System;
 
     /// <summary>
     /// Shared behaviour for one valve position; every value is read through to the data object

@@ -2,7 +2,6 @@ using Belrador.IMS.Events;
 using Belrador.IMS.Interfaces;
 using Belrador.MVVM.ViewModels.Base;
 using Prism.Events;
-using System.Windows;
 
 namespace Belrador.IMS.ViewModels
 {

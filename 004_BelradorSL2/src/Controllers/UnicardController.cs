@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using Belrador.Common.Enums;
 using Belrador.Common.Utils;
 using Belrador.Logging;
-using Belrador.MVVM.Models;
 using Belrador.SL2.Lib;
 using Belrador.SL2.Models;
 using Belrador.SL2.Interfaces;

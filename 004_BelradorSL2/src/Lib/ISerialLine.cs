@@ -1,7 +1,7 @@
 namespace Belrador.SL2.Lib
 {
     /// <summary>
-    /// The byte line RS232 talks over: a serial port, or a stand-in attached in its place.
+    /// The byte line RS232 talks over: a serial port, or a line attached in its place.
     /// </summary>
     internal interface ISerialLine
     {

@@ -12,8 +12,7 @@ namespace Belrador.SL2.Lib
     /// opens the port only if the system lists it. Read, GetInput, Write and RetryConnection run on
     /// the controller's 400 ms timer thread, so they never throw: a port error is logged (once
     /// until a different error comes) to the error log directory and the link is left closed.
-    /// <para>A line attached for the comport (a board stand-in in tests) is opened instead of
-    /// the serial port.</para>
+    /// <para>A line attached for the comport is opened instead of the serial port.</para>
     /// </summary>
     public sealed class RS232 : IDisposable
     {

@@ -1,4 +1,3 @@
-using Belrador.SLX.Events;
 using Prism.Events;
 using Belrador.SL2.ViewModels.Base;
 

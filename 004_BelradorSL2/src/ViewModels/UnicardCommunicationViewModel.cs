@@ -1,4 +1,3 @@
-using Belrador.MVVM.Events;
 using Belrador.MVVM.ViewModels.Base;
 using Belrador.SL2.Interfaces;
 using Belrador.SLX.Events;

@@ -8,10 +8,6 @@ namespace Telerik.Reporting
     /// </summary>
     public class ObjectDataSourceParameter
     {
-        public ObjectDataSourceParameter()
-        {
-        }
-
         public ObjectDataSourceParameter(string name, Type type, object value)
         {
             Name = name;

@@ -2,8 +2,8 @@
 namespace Telerik.Reporting
 {
     /// <summary>
-    /// A report: its sections (Items) printed over the rows of DataSource, an ObjectDataSource or
-    /// any enumerable. DocumentName names the rendered document.
+    /// A report: its sections (Items) printed over the rows of DataSource, an ObjectDataSource.
+    /// DocumentName names the rendered document.
     /// </summary>
     public class Report : ReportItemBase
     {

@@ -75,8 +75,6 @@ namespace Ralsavel.Tests.Modules
 
         public ManualResetEventSlim Done { get; } = new ManualResetEventSlim();
 
-        public IProcessStatusPublisher Publisher => ProcessStatusPublisher;
-
         public TestStep NewStep(Action<TestStep> onTick) => new TestStep(ProcessStatusPublisher, onTick);
 
         public bool Run(TimerBase step) => PerformWork(step);

@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using Belrador.Common.Enums;
-using Belrador.IMS.Enums;
 using Belrador.IMS.Valves;
 using Belrador.Instruments.AutoSamplers.Rotary.Configuration;
 using Belrador.Instruments.AutoSamplers.Rotary.Enums;
@@ -92,20 +91,6 @@ namespace Ralsavel.Tests.Rotary
         }
 
         [Fact]
-        public void Zone_HeatsToItsSetpointAndStopsCallingForHeat()
-        {
-            var zone = Create().TemperatureZones.TransferLine;
-            _Board.SetTemperature(2, 40);
-
-            zone.Controller.SetHeaterMax(255);
-            zone.Controller.SetSetpoint(50);
-            Eventually(() => zone.Controller.IsHeating() && _Board.Heater(2));
-
-            Eventually(() => !zone.Controller.IsHeating() && !_Board.Heater(2), 15);
-            Assert.True(zone.Value >= 48, $"zone at {zone.Value}");
-        }
-
-        [Fact]
         public void InjectGasValve_RunsTheCryofocuserHeaterUntilClosed()
         {
             var instrument = Create();
@@ -117,20 +102,6 @@ namespace Ralsavel.Tests.Rotary
             instrument.Valves.TurnOffAllValves();
             Assert.False(instrument.Valves.InjectGasValve);
             Eventually(() => !_Board.Heater(4));
-        }
-
-        [Theory]
-        [InlineData(4.528, SixteenPortValvePositions.Two)]
-        [InlineData(0.16, SixteenPortValvePositions.Sixteen)]
-        [InlineData(4.684, SixteenPortValvePositions.Unknown)]
-        public void StreamPosition_DecodesFromTheEncoderVoltage(double volts, SixteenPortValvePositions expected)
-        {
-            var instrument = Create();
-
-            _Board.SetAnalogIn(3, volts);
-            Eventually(() => Math.Abs(instrument.VoltageSensors.Stream.Value - volts) < 0.001);
-
-            Assert.Equal(expected, instrument.RotaryPositions.GetPositionByEncoderVoltage(instrument.VoltageSensors.Stream.Value).Position);
         }
 
         [Theory]

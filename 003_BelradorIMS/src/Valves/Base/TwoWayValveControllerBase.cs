@@ -2,7 +2,6 @@ using Belrador.IMS.Enums;
 using Belrador.IMS.Valves.Exceptions;
 using Belrador.IMS.Valves.TwoWayValves;
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Diagnostics;

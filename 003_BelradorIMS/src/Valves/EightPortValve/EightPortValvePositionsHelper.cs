@@ -1,5 +1,4 @@
 using Belrador.IMS.Enums;
-using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;

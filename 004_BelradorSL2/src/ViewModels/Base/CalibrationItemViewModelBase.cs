@@ -7,7 +7,6 @@ using Belrador.SLX.Events.Base;
 using Prism.Events;
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Reflection;
 using Belrador.SLX.Events;
 using System.Runtime.CompilerServices;

@@ -40,7 +40,7 @@ namespace Telerik.Reporting.Processing
 
         private static List<string[]> GetLines(Report report)
         {
-            IEnumerable rows = report.DataSource is ObjectDataSource source ? source.GetRows() : report.DataSource as IEnumerable ?? new object[0];
+            IEnumerable rows = ((ObjectDataSource)report.DataSource).GetRows();
             var lines = new List<string[]>();
             foreach (ReportItemBase section in report.Items)
             {

@@ -1,9 +1,5 @@
-using Telerik.Windows.Controls;
 using System.Windows;
-using System.Windows.Automation.Peers;
 using System.Windows.Controls;
-using System.Windows.Ink;
-using System.Windows.Media.Animation;
 
 namespace Belrador.Common.Indicators
 {

@@ -1,6 +1,5 @@
 namespace Belrador.ThirdParty.TelerikUI.Modules.SPR.Diagnostics
 {
-  using System.Windows;
   using System.Windows.Controls;
 
   /// <summary>
