@@ -1,4 +1,4 @@
-using Belrador.Common.Collections.OptionModels;
+using Belrador.IMS.Models.DropDownOptions.OptionModels.Base;
 using Belrador.Instruments.AutoSamplers.Rotary.Enums;
 using System.Collections.ObjectModel;
 
