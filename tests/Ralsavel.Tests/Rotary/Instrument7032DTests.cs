@@ -91,6 +91,20 @@ namespace Ralsavel.Tests.Rotary
         }
 
         [Fact]
+        public void Zone_HeatsToItsSetpointAndStopsCallingForHeat()
+        {
+            var zone = Create().TemperatureZones.TransferLine;
+            _Board.SetTemperature(2, 40);
+
+            zone.Controller.SetHeaterMax(255);
+            zone.Controller.SetSetpoint(50);
+            Eventually(() => zone.Controller.IsHeating() && _Board.Heater(2));
+
+            Eventually(() => !zone.Controller.IsHeating() && !_Board.Heater(2), 15);
+            Assert.True(zone.Value >= 48, $"zone at {zone.Value}");
+        }
+
+        [Fact]
         public void InjectGasValve_RunsTheCryofocuserHeaterUntilClosed()
         {
             var instrument = Create();
