@@ -1,5 +1,4 @@
 using Belrador.Common.Modules.Process;
-using Belrador.Common.Modules.Process.Steps.Base;
 using System;
 using System.Threading;
 
@@ -13,7 +12,7 @@ namespace Belrador.Common.Modules.Timers
     /// StartTimer and ticks in the background until StopTimer or Dispose. Neither mode needs the
     /// WPF dispatcher, so DoWork may block any thread, the UI thread included.
     /// </summary>
-    public abstract class TimerBase : IStep, IDisposable
+    public abstract class TimerBase : IDisposable
     {
         #region Private Fields
 
