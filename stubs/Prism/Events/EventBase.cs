@@ -23,12 +23,7 @@ namespace Prism.Events
         /*METHODS****************************************************************************/
         public void Unsubscribe(SubscriptionToken token)
         {
-            lock (_Subscriptions) _Subscriptions.RemoveAll(s => s.Token == token);
-        }
-
-        public bool Contains(SubscriptionToken token)
-        {
-            lock (_Subscriptions) return _Subscriptions.Exists(s => s.Token == token);
+            InternalUnsubscribe(s => s.Token == token);
         }
 
         /// <summary>
@@ -46,11 +41,6 @@ namespace Prism.Events
         protected void InternalUnsubscribe(Predicate<Subscription> match)
         {
             lock (_Subscriptions) _Subscriptions.RemoveAll(match);
-        }
-
-        protected bool InternalContains(Predicate<Subscription> match)
-        {
-            lock (_Subscriptions) return _Subscriptions.Exists(match);
         }
 
         /// <summary>

@@ -15,11 +15,6 @@ namespace Prism.Events
             return Subscribe(action, ThreadOption.PublisherThread, false, null);
         }
 
-        public SubscriptionToken Subscribe(Action<TPayload> action, ThreadOption threadOption)
-        {
-            return Subscribe(action, threadOption, false, null);
-        }
-
         public SubscriptionToken Subscribe(Action<TPayload> action, bool keepSubscriberReferenceAlive)
         {
             return Subscribe(action, ThreadOption.PublisherThread, keepSubscriberReferenceAlive, null);
@@ -44,11 +39,6 @@ namespace Prism.Events
         public virtual void Unsubscribe(Action<TPayload> subscriber)
         {
             InternalUnsubscribe(s => s.Matches(subscriber));
-        }
-
-        public virtual bool Contains(Action<TPayload> subscriber)
-        {
-            return InternalContains(s => s.Matches(subscriber));
         }
 
         public virtual void Publish(TPayload payload)
