@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using Belrador.Common.Enums;
@@ -9,6 +8,7 @@ using Belrador.Instruments.AutoSamplers.Rotary.Enums;
 using Belrador.Instruments.AutoSamplers.Rotary.Instruments;
 using Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7032D;
 using Prism.Events;
+using Ralsavel.Tests.Jobs;
 using Unicard.Board;
 using Xunit;
 using LoopValvePositions = Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7032D.Instrument7032D.LoopValvePositions;
@@ -65,15 +65,7 @@ namespace Ralsavel.Tests.Rotary
         /// <summary>
         /// Waits for a few board cycles to bring the condition about.
         /// </summary>
-        private static void Eventually(Func<bool> condition, double seconds = 5)
-        {
-            var watch = Stopwatch.StartNew();
-            while (!condition())
-            {
-                Assert.True(watch.Elapsed.TotalSeconds < seconds, "condition not reached");
-                Thread.Sleep(50);
-            }
-        }
+        private static void Eventually(Func<bool> condition, double seconds = 5) => JobsFixture.Eventually(condition, seconds);
 
         [Fact]
         public void ValveSetOnTheModel_ReachesTheBoardFrame()
