@@ -9,7 +9,6 @@ using Belrador.IMS.Valves.SixteenPortValve;
 using Belrador.Instruments.AutoSamplers.Rotary.Enums;
 using Belrador.SLX.Events;
 using Prism.Events;
-using Ralsavel.Tests.App;
 using Xunit;
 
 namespace Ralsavel.Tests.Jobs

@@ -1,5 +1,4 @@
 using System.Diagnostics;
-using Ralsavel.Tests.App;
 using Xunit;
 
 namespace Ralsavel.Tests.Jobs

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Threading;
 using Belrador.Common.Modules.ApplicationStatus.Publishers;
-using Ralsavel.Tests.App;
 using Xunit;
 
 namespace Ralsavel.Tests.Jobs

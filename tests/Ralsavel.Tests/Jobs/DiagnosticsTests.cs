@@ -1,6 +1,5 @@
 using System;
 using Belrador.Instruments.AutoSamplers.Rotary.Enums;
-using Ralsavel.Tests.App;
 using Xunit;
 using LoopValvePositions = Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7032D.Instrument7032D.LoopValvePositions;
 

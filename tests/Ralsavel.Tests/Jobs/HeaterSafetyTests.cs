@@ -1,6 +1,5 @@
 using System.Collections.Concurrent;
 using System.Linq;
-using Ralsavel.Tests.App;
 using Xunit;
 
 namespace Ralsavel.Tests.Jobs

@@ -1,4 +1,3 @@
-using Ralsavel.Tests.App;
 using Xunit;
 using LoopValvePositions = Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7032D.Instrument7032D.LoopValvePositions;
 

@@ -1,7 +1,6 @@
 using System.Diagnostics;
 using Belrador.Instruments.AutoSamplers.Rotary.Enums;
 using Ralsavel.Infrastructure.Enums;
-using Ralsavel.Tests.App;
 using Xunit;
 
 namespace Ralsavel.Tests.Jobs

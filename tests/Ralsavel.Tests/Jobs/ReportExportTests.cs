@@ -5,7 +5,6 @@ using Belrador.Common.Modules.Sequence.Enums;
 using Belrador.Instruments.AutoSamplers.Rotary.Enums;
 using Ralsavel.Infrastructure.Enums;
 using Ralsavel.Modules.Sequence;
-using Ralsavel.Tests.App;
 using Telerik.Reporting;
 using Telerik.Reporting.Processing;
 using Xunit;

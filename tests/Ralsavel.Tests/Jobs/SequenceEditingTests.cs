@@ -5,7 +5,6 @@ using Belrador.Instruments.AutoSamplers.Rotary.Enums;
 using Ralsavel.Infrastructure.Directories;
 using Ralsavel.Infrastructure.Enums;
 using Ralsavel.Modules.Sequence;
-using Ralsavel.Tests.App;
 using Xunit;
 
 namespace Ralsavel.Tests.Jobs

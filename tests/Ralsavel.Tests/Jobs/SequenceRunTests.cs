@@ -9,7 +9,6 @@ using Belrador.Instruments.AutoSamplers.Rotary.Enums;
 using Ralsavel.Infrastructure.Directories;
 using Ralsavel.Modules.Method;
 using Ralsavel.Modules.Sequence;
-using Ralsavel.Tests.App;
 using Xunit;
 
 namespace Ralsavel.Tests.Jobs

@@ -6,7 +6,6 @@ using Ralsavel.Modules.Method;
 using Ralsavel.Modules.Override;
 using Ralsavel.Modules.Temperatures;
 using Ralsavel.Modules.TwoWayValveCalibration;
-using Ralsavel.Tests.App;
 using Xunit;
 
 namespace Ralsavel.Tests.Jobs

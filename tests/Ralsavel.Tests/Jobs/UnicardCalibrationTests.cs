@@ -3,7 +3,6 @@ using System.IO;
 using Ralsavel.Infrastructure.Directories;
 using Ralsavel.Infrastructure.Enums;
 using Ralsavel.Modules.UnicardCalibration;
-using Ralsavel.Tests.App;
 using Xunit;
 
 namespace Ralsavel.Tests.Jobs
