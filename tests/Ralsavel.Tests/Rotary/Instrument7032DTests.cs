@@ -111,9 +111,9 @@ namespace Ralsavel.Tests.Rotary
         }
 
         [Theory]
-        [InlineData(ValveControllerType.TenPort, 2.982, LoopValvePositions.POSITION_1)]
+        [InlineData(ValveControllerType.TenPort, 2.734, LoopValvePositions.POSITION_1)]
         [InlineData(ValveControllerType.TenPort, 2.485, LoopValvePositions.POSITION_2)]
-        [InlineData(ValveControllerType.HighFlow8Port, 1.864, LoopValvePositions.POSITION_3)]
+        [InlineData(ValveControllerType.HighFlow8Port, 2.174, LoopValvePositions.POSITION_3)]
         [InlineData(ValveControllerType.HighFlow8Port, 2.7, LoopValvePositions.ERROR)]
         public void LoopPosition_DecodesFromTheEncoderVoltage(ValveControllerType valve, double volts, LoopValvePositions expected)
         {

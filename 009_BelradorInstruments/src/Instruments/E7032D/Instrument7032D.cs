@@ -265,20 +265,21 @@ namespace Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7032D
 
         /// <summary>
         /// An IMS controller for the 8- and 10-port loop valves; MX and no valve have none. The
-        /// three positions sit one port apart (45 or 36 degrees) either side of mid-scale, each
-        /// with a window of +/- 0.07 V. Steps and backlash are the calibration defaults until
+        /// three positions sit half a port apart (22.5 or 18 degrees) either side of mid-scale,
+        /// each with a window of +/- 0.07 V, so neighbours are under 0.4 V apart and the ends at
+        /// least 0.4 V apart, as the two-way calibration's short and long moves need. Steps and backlash are the calibration defaults until
         /// the saved calibration is applied.
         /// </summary>
         private static TwoWayValveControllerBase CreateTwoWayValve(RotaryInstrumentParametersBase parameters)
         {
-            double portSpacing;
+            double positionSpacing;
             switch (parameters.TwoWayValveType)
             {
                 case ValveControllerType.TwoWayEightPort:
-                    portSpacing = VOLTAGE_CAP / 8;
+                    positionSpacing = VOLTAGE_CAP / 16;
                     break;
                 case ValveControllerType.TwoWayTenPort:
-                    portSpacing = VOLTAGE_CAP / 10;
+                    positionSpacing = VOLTAGE_CAP / 20;
                     break;
                 default:
                     return null;
@@ -294,15 +295,15 @@ namespace Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7032D
                 BackLashOffset = 10000,
                 UpperVoltageName = "Position 1",
                 LowerVoltageName = "Position 3",
-                TargetUpper = LOOP_OFF_VOLTAGE + portSpacing,
-                UpperFlowVoltage = LOOP_OFF_VOLTAGE + portSpacing - VOLTAGE_WINDOW,
-                UpperStallVoltage = LOOP_OFF_VOLTAGE + portSpacing + VOLTAGE_WINDOW,
+                TargetUpper = LOOP_OFF_VOLTAGE + positionSpacing,
+                UpperFlowVoltage = LOOP_OFF_VOLTAGE + positionSpacing - VOLTAGE_WINDOW,
+                UpperStallVoltage = LOOP_OFF_VOLTAGE + positionSpacing + VOLTAGE_WINDOW,
                 TargetOff = LOOP_OFF_VOLTAGE,
                 UpperOffVoltage = LOOP_OFF_VOLTAGE + VOLTAGE_WINDOW,
                 LowerOffVoltage = LOOP_OFF_VOLTAGE - VOLTAGE_WINDOW,
-                TargetLower = LOOP_OFF_VOLTAGE - portSpacing,
-                LowerFlowVoltage = LOOP_OFF_VOLTAGE - portSpacing + VOLTAGE_WINDOW,
-                LowerStallVoltage = LOOP_OFF_VOLTAGE - portSpacing - VOLTAGE_WINDOW
+                TargetLower = LOOP_OFF_VOLTAGE - positionSpacing,
+                LowerFlowVoltage = LOOP_OFF_VOLTAGE - positionSpacing + VOLTAGE_WINDOW,
+                LowerStallVoltage = LOOP_OFF_VOLTAGE - positionSpacing - VOLTAGE_WINDOW
             };
 
             if (parameters.TwoWayValveType == ValveControllerType.TwoWayEightPort)
