@@ -9,8 +9,8 @@ namespace Belrador.SL2.Models
     /// <summary>
     /// A heated zone: its thermocouple reading (degC x Gain + Zero) is Value; Controller sets
     /// the setpoint and heater maximum and works out the heater power. While safety is enabled a
-    /// reading above SafetyLimit trips the zone (SafetyEvent) and holds its heater off until the
-    /// reading is back at or below the limit. Setpoint, HeaterMax, HeaterPower, IsSafetyTripped
+    /// reading above SafetyLimit trips the zone (SafetyEvent) and holds its heater off; the trip
+    /// stays latched until the software is restarted. Setpoint, HeaterMax, HeaterPower, IsSafetyTripped
     /// and the setpoint alias publish their own events under the zone's name.
     /// <para>As a "virtual valve" (ITemperatureZone&lt;bool&gt;) the zone reads true while its
     /// setpoint is double.MaxValue, i.e. while it is heated at full power.</para>
@@ -86,7 +86,7 @@ namespace Belrador.SL2.Models
         internal override void SetReading(double reading)
         {
             base.SetReading(reading);
-            _IsSafetyTripped.SetValue(IsSafetyEnabled && Value > SafetyLimit);
+            _IsSafetyTripped.SetValue(IsSafetyTripped || (IsSafetyEnabled && Value > SafetyLimit));
             _Controller.Update();
         }
 

@@ -34,6 +34,12 @@ namespace Ralsavel.Tests.Jobs
 
             JobsFixture.Eventually(() => rig.Status.Error == "Restart software to reset heater safeties");
             Assert.Equal("Cannot run sequence when heater safety has tripped", rig.Status.Status);
+
+            // Cooled back under the limit, the trip stays until restart.
+            rig.Board.SetTemperature(1, 60);
+            JobsFixture.Eventually(() => zones.RotaryValve.Value < 100);
+            Assert.True(zones.RotaryValve.IsSafetyTripped);
+            Assert.True(rig.Core.SafetyTrippedSubscriber.IsSafetyTripped);
         }
     }
 }

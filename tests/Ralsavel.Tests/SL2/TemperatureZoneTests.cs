@@ -78,12 +78,12 @@ namespace Ralsavel.Tests.SL2
                 Assert.Equal("RotaryValve", tripped.PropertyName);
                 Assert.Contains("RotaryValve", tripped.ToString());
 
+                // Back under the limit the trip stays latched and the heater stays off.
                 bench.Board.SetTemperature(1, 300);
                 bench.Exchange();
 
-                Assert.False(bench.Controller.SafetyTrips.IsTripped);
-                Assert.False(events.Last().Value);
-                Assert.True(zone.HeaterPower > 0);
+                Assert.Single(events);
+                Assert.Equal(0, zone.HeaterPower);
             }
         }
 
