@@ -82,6 +82,7 @@ namespace Ralsavel.Tests.IMS
             }
             var error = Assert.Throws<RotaryValveException>(() => valve.MoveThenPollForSuccess(port2, 4.84));
             Assert.Equal(4, error.Attempts);
+            Assert.Equal("Max Attempts Exceeded. RV:4.84", error.Message);
             Assert.Equal(4.528, error.TargetVoltage, 3);
         }
 

@@ -76,11 +76,11 @@ namespace Belrador.IMS.Valves.Base
 			{
 				//this is a failure state, need user intervention
 				byte attempt = AttemptCount;
-				StatusMessage = $"Max Attempts Exceeded. RV:{currentVoltage}";
+				string message = StatusMessage = $"Max Attempts Exceeded. RV:{currentVoltage}";
 				LogFailure(StatusMessage, targetPosition, currentVoltage, attempt);
 				// Resets before throwing so the next call starts again from attempt zero.
 				Reset();
-				throw new RotaryValveException(StatusMessage, ValveParameters.Name, currentVoltage, targetPosition.TargetVoltage, targetPosition.PositionAsString, attempt);
+				throw new RotaryValveException(message, ValveParameters.Name, currentVoltage, targetPosition.TargetVoltage, targetPosition.PositionAsString, attempt);
 			}
 
 			//to prevent move spamming we check to see if valve has moved in last = AttemptDelay

@@ -280,10 +280,10 @@ namespace Belrador.IMS.Valves.Base
 			{
 				//this is a failure state, need user intervention
 				byte attempt = AttemptCount;
-				StatusMessage = $"Max Attempts Exceeded. RV:{currentVoltage}";
+				string message = StatusMessage = $"Max Attempts Exceeded. RV:{currentVoltage}";
 				LogFailure(StatusMessage, targetPosition, currentVoltage, attempt);
 				Reset();
-				throw new RotaryValveException(StatusMessage, ValveParameters.Name, currentVoltage, GetTargetVoltage(targetPosition).GetValueOrDefault(), GetPositionName(targetPosition), attempt);
+				throw new RotaryValveException(message, ValveParameters.Name, currentVoltage, GetTargetVoltage(targetPosition).GetValueOrDefault(), GetPositionName(targetPosition), attempt);
 			}
 
 			//to prevent move spamming we check to see if valve has moved in last = AttemptDelay
