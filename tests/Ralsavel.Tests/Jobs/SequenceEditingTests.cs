@@ -70,6 +70,12 @@ namespace Ralsavel.Tests.Jobs
             Assert.Equal(SequenceStatus.Queued, rows[10].Status);
             rig.Press("Blank");
             Assert.True(rows[10].Status == SequenceStatus.Blank && rows[10].MethodName == string.Empty);
+            // A pasted row with no method stays Blank.
+            Select(vm, 10);
+            rig.Press("COPY");
+            Select(vm, 11);
+            rig.Press("PASTE");
+            Assert.Equal(SequenceStatus.Blank, rows[11].Status);
 
             rig.Press("Append");
             Select(vm, 2);

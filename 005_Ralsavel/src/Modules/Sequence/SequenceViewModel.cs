@@ -244,7 +244,7 @@ namespace Ralsavel.Modules.Sequence
 
         /// <summary>
         /// Copies the first cached row and re-enables it with no error. Status is forced to Queued
-        /// only when the cached method name is empty.
+        /// only when the cached row has a method.
         /// </summary>
         protected override void PasteItem(SequenceItem item)
         {
@@ -258,7 +258,7 @@ namespace Ralsavel.Modules.Sequence
             item.AmountInj = cachedItem.AmountInj;
             item.Warnings = cachedItem.Warnings;
 
-            if (string.IsNullOrEmpty(cachedItem.MethodName))
+            if (!string.IsNullOrEmpty(cachedItem.MethodName))
                 item.Status = SequenceStatus.Queued;
 
             item.IsEnabled = true;
