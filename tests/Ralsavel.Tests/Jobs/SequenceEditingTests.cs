@@ -42,6 +42,7 @@ namespace Ralsavel.Tests.Jobs
             rows[0].MethodName = string.Empty;
             Assert.Equal(SequenceStatus.Blank, rows[0].Status);
             rows[0].MethodName = method;
+            rows[0].ShortMethodName = "A.7032.Method";
 
             // Fill & increment: front positions wrap from 16 to 1, back ones from 32 to 17.
             rows[0].Position = E7032Positions.Pos15;
@@ -96,7 +97,7 @@ namespace Ralsavel.Tests.Jobs
             var loaded = vm.Collection;
             Assert.Equal(50, loaded.Count);
             Assert.Equal(new[] { 15, 16, 1, 2, 31, 32, 17 }, loaded.Take(7).Select(q => (int)q.Position));
-            Assert.True(loaded[1].MethodName == method && loaded[1].Status == SequenceStatus.Queued);
+            Assert.True(loaded[1].MethodName == method && loaded[1].ShortMethodName == "A.7032.Method" && loaded[1].Status == SequenceStatus.Queued);
             // The loaded rows carry the view model's handlers: clearing a method still blanks the row.
             loaded[1].MethodName = string.Empty;
             Assert.Equal(SequenceStatus.Blank, loaded[1].Status);

@@ -48,10 +48,6 @@ namespace Ralsavel.Modules.Sequence
                 SetProperty(ref _MethodName, value);
             }
         }
-        /// <summary>
-        /// Not serialized, so after loading only MethodName holds the method.
-        /// </summary>
-        [XmlIgnore()]
         public string ShortMethodName
         {
             get
