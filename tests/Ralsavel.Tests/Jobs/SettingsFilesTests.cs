@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using Belrador.IMS.Valves;
 using Ralsavel.Infrastructure.Enums;
@@ -46,6 +47,13 @@ namespace Ralsavel.Tests.Jobs
                 method.GCTransferLineTemperature = 120;
                 var methodFile = Path.Combine(method.DefaultFolder, "Short." + method.DefaultExtension);
                 Assert.True(method.SaveToPath(methodFile));
+                // Load on the tab brings the saved values back and tells the view to re-read them all.
+                var changed = new List<string>();
+                method.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
+                method.SampleFlushDuration = 1;
+                Assert.True(method.LoadFromPath(methodFile));
+                Assert.Equal(0.05, method.SampleFlushDuration);
+                Assert.Contains(string.Empty, changed);
 
                 var loadedConfiguration = new ConfigurationViewModel(rig.EventAggregator);
                 loadedConfiguration.LoadDefaultFile();

@@ -195,8 +195,9 @@ namespace Belrador.MVVM.ViewModels.Base
         }
 
         /// <summary>
-        /// Loads the file at the path. Returns false, with the reason in FileErrorMessage and the
-        /// model unchanged, when it is missing or cannot be read.
+        /// Loads the file at the path and raises one change for every property, so the view shows
+        /// the new model. Returns false, with the reason in FileErrorMessage and the model
+        /// unchanged, when it is missing or cannot be read.
         /// </summary>
         public bool LoadFromPath(string path)
         {
@@ -217,6 +218,7 @@ namespace Belrador.MVVM.ViewModels.Base
             }
 
             RequireSave = false;
+            RaisePropertyChanged(string.Empty);
             FileLoaded?.Invoke(this, path);
             return true;
         }
