@@ -219,11 +219,6 @@ namespace Belrador.Common.Modules.Timers
             return false;
         }
 
-        protected void SetIsContinueEnabled(bool value)
-        {
-            (_IsContinueEnabledPublisher ?? _ProcessStatusPublisher)?.SetIsContinueEnabled(value);
-        }
-
         protected void SetStatus(string value)
         {
             _ProcessStatusPublisher?.SetStatus(value);

@@ -32,11 +32,6 @@ namespace Belrador.Common.Modules.Map.Base
 
         #region Public Methods
 
-        public bool ContainsKey(TKey key)
-        {
-            return _Map.ContainsKey(key);
-        }
-
         public IEnumerator<TValue> GetEnumerator()
         {
             return _Values.GetEnumerator();

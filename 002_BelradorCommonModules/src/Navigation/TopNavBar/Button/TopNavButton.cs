@@ -1,7 +1,6 @@
 using Belrador.Common.Modules.Navigation.Button;
 using Belrador.Common.Modules.Navigation.Events;
 using Belrador.Common.Modules.Navigation.Item.Base;
-using Belrador.Common.Modules.Navigation.TopNavBar.Enums;
 using Belrador.Common.Modules.Navigation.TopNavBar.Map;
 using Prism.Events;
 
@@ -31,8 +30,6 @@ namespace Belrador.Common.Modules.Navigation.TopNavBar.Button
         #endregion
 
         #region Properties
-
-        public TopNavButtonType ButtonType => _Parameters.ButtonType;
 
         public string Header => _Parameters.Header;
 
