@@ -7,6 +7,5 @@ namespace Belrador.SL2.Interfaces
     /// </summary>
     public interface ISafetyTrips : IEnumerable<string>
     {
-        bool IsTripped { get; }
     }
 }

@@ -16,16 +16,9 @@ namespace Belrador.SL2.Models
         private readonly List<TemperatureZone> _Zones = new List<TemperatureZone>();
         private readonly HashSet<string> _Tripped = new HashSet<string>();
 
+        /// <param name="ownerName">The owning controller's name; not kept, nothing reads it.</param>
         public SafetyTrips(string ownerName)
         {
-            OwnerName = ownerName;
-        }
-
-        public string OwnerName { get; }
-
-        public bool IsTripped
-        {
-            get { lock (_Tripped) return _Tripped.Count > 0; }
         }
 
         public void AddListeners(IEnumerable<TemperatureZone> zones)

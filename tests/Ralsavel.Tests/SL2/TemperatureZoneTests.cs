@@ -71,7 +71,6 @@ namespace Ralsavel.Tests.SL2
 
                 Assert.True(zone.IsSafetyTripped);
                 Assert.Equal(0, zone.HeaterPower);
-                Assert.True(bench.Controller.SafetyTrips.IsTripped);
                 Assert.Equal(new[] { "RotaryValve" }, bench.Controller.SafetyTrips.ToArray());
                 var tripped = Assert.Single(events);
                 Assert.True(tripped.Value);
