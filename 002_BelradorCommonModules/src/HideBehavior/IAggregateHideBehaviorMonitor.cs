@@ -5,10 +5,5 @@ namespace Belrador.Common.Modules.HideBehavior
     /// </summary>
     public interface IAggregateHideBehaviorMonitor : IHideBehaviorMonitor
     {
-        string Name { get; }
-
-        void AddHideBehaviorMonitor(IHideBehaviorMonitor hideBehaviorMonitor);
-
-        void SetAggregateHideBehavior(AggregateHideBehavior value);
     }
 }

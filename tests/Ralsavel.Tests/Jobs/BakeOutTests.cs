@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using Belrador.SL2.Models;
 using Xunit;
 
 namespace Ralsavel.Tests.Jobs
@@ -24,15 +25,15 @@ namespace Ralsavel.Tests.Jobs
             rig.Press("Bake Out");
 
             JobsFixture.Eventually(() => zones.RotaryValve.Setpoint == 100 && zones.TransferLine.Setpoint == 100);
-            Assert.Equal((byte)127, zones.RotaryValve.HeaterMax);
-            Assert.Equal((byte)127, zones.TransferLine.HeaterMax);
+            Assert.Equal((byte)127, ((TemperatureZone)zones.RotaryValve).HeaterMax);
+            Assert.Equal((byte)127, ((TemperatureZone)zones.TransferLine).HeaterMax);
             JobsFixture.Eventually(() => rig.Board.Solenoid(5) && rig.Board.Heater(1) && rig.Board.Heater(2));
 
             JobsFixture.Eventually(() => zones.RotaryValve.Setpoint == 40);
             Assert.True(watch.Elapsed.TotalMinutes >= BAKE_MINUTES, $"idle after {watch.Elapsed}");
             JobsFixture.Eventually(() => !rig.Status.IsBusy && !rig.Board.Solenoid(5));
-            Assert.Equal((45d, (byte)255), (zones.TransferLine.Setpoint, zones.TransferLine.HeaterMax));
-            Assert.Equal((byte)255, zones.RotaryValve.HeaterMax);
+            Assert.Equal((45d, (byte)255), (zones.TransferLine.Setpoint, ((TemperatureZone)zones.TransferLine).HeaterMax));
+            Assert.Equal((byte)255, ((TemperatureZone)zones.RotaryValve).HeaterMax);
             Assert.Equal("Instrument Idle", rig.Status.Status);
         }
 
@@ -49,7 +50,7 @@ namespace Ralsavel.Tests.Jobs
             rig.Press("STOP", "BAKE OUT");
 
             JobsFixture.Eventually(() => !rig.Status.IsBusy && zones.RotaryValve.Setpoint == 40 && !rig.Board.Solenoid(5));
-            Assert.Equal((byte)255, zones.RotaryValve.HeaterMax);
+            Assert.Equal((byte)255, ((TemperatureZone)zones.RotaryValve).HeaterMax);
             Assert.Equal("Instrument Idle", rig.Status.Status);
         }
     }

@@ -1,5 +1,6 @@
 using System;
 using Belrador.Instruments.AutoSamplers.Rotary.Enums;
+using Belrador.SL2.Models;
 using Xunit;
 using LoopValvePositions = Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7032D.Instrument7032D.LoopValvePositions;
 
@@ -39,7 +40,7 @@ namespace Ralsavel.Tests.Jobs
                 command.Press("True");
             JobsFixture.Eventually(() => Array.TrueForAll(commands, q => q.OnBoard()), what: "outputs on");
             Assert.Equal(100d, rig.Instrument.TemperatureZones.RotaryValve.Setpoint);
-            Assert.Equal((byte)127, rig.Instrument.TemperatureZones.TransferLine.HeaterMax);
+            Assert.Equal((byte)127, ((TemperatureZone)rig.Instrument.TemperatureZones.TransferLine).HeaterMax);
 
             foreach (var command in commands)
                 command.Press(false);

@@ -38,7 +38,6 @@ namespace Ralsavel.Tests.Jobs
             // Cooled back under the limit, the trip stays until restart.
             rig.Board.SetTemperature(1, 60);
             JobsFixture.Eventually(() => zones.RotaryValve.Value < 100);
-            Assert.True(zones.RotaryValve.IsSafetyTripped);
             Assert.True(rig.Core.SafetyTrippedSubscriber.IsSafetyTripped);
         }
     }

@@ -1,3 +1,4 @@
+using Belrador.SL2.Models;
 using Xunit;
 using LoopValvePositions = Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7032D.Instrument7032D.LoopValvePositions;
 
@@ -34,9 +35,9 @@ namespace Ralsavel.Tests.Jobs
 
             JobsFixture.Eventually(() => !board.Solenoid(1) && !board.Solenoid(2) && !board.Solenoid(3) && !board.Solenoid(4) && !board.Solenoid(5)
                 && !board.LED(1) && !board.LED(2) && !board.GCOut(1) && board.TwoPosValve(1) && !board.TwoPosValve(2) && !board.Heater(3));
-            Assert.Equal((60d, (byte)255), (zones.RotaryValve.Setpoint, zones.RotaryValve.HeaterMax));
-            Assert.Equal((70d, (byte)255), (zones.TransferLine.Setpoint, zones.TransferLine.HeaterMax));
-            Assert.Equal((-220d, (byte)0), (zones.Sample.Setpoint, zones.Sample.HeaterMax));
+            Assert.Equal((60d, (byte)255), (zones.RotaryValve.Setpoint, ((TemperatureZone)zones.RotaryValve).HeaterMax));
+            Assert.Equal((70d, (byte)255), (zones.TransferLine.Setpoint, ((TemperatureZone)zones.TransferLine).HeaterMax));
+            Assert.Equal((-220d, (byte)0), (zones.Sample.Setpoint, ((TemperatureZone)zones.Sample).HeaterMax));
             JobsFixture.Eventually(() => !rig.Status.IsBusy);
             Assert.Equal("Instrument Idle", rig.Status.Status);
         }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Belrador.SL2.Models;
 using Belrador.SLX.Events;
 using Xunit;
 
@@ -19,7 +20,7 @@ namespace Ralsavel.Tests.SL2
                 bench.Board.CoolingPerFrame = 0;
                 bench.Board.SetTemperature(1, temperature);
                 bench.Exchange();
-                var zone = bench.Controller.GetTemperatureZone("RotaryValve");
+                var zone = (TemperatureZone)bench.Controller.GetTemperatureZone("RotaryValve");
 
                 zone.Controller.SetSetpoint(100);
                 zone.Controller.SetHeaterMax(heaterMax);
@@ -33,7 +34,7 @@ namespace Ralsavel.Tests.SL2
         {
             using (var bench = new UnicardBench())
             {
-                var zone = bench.Controller.GetTemperatureZone("RotaryValve");
+                var zone = (TemperatureZone)bench.Controller.GetTemperatureZone("RotaryValve");
                 zone.Controller.SetSetpoint(60);
                 zone.Controller.SetHeaterMax(255);
                 bench.Exchange();
@@ -61,7 +62,7 @@ namespace Ralsavel.Tests.SL2
                 var events = new List<SafetyEventArgs>();
                 bench.EventAggregator.GetEvent<SafetyEvent>().Subscribe(events.Add, true);
                 bench.Controller.Configure("Sample").IsSafetyEnabled = false;
-                var zone = bench.Controller.GetTemperatureZone("RotaryValve");
+                var zone = (TemperatureZone)bench.Controller.GetTemperatureZone("RotaryValve");
                 zone.Controller.SetSetpoint(500);
                 zone.Controller.SetHeaterMax(255);
                 bench.Board.SetTemperature(1, 450);

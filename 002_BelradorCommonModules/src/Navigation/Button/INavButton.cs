@@ -1,4 +1,3 @@
-using System;
 using System.ComponentModel;
 
 namespace Belrador.Common.Modules.Navigation.Button
@@ -8,8 +7,6 @@ namespace Belrador.Common.Modules.Navigation.Button
     /// </summary>
     public interface INavButton : INotifyPropertyChanged
     {
-        Guid UniqueId { get; }
-
         bool IsSelected { get; }
     }
 }

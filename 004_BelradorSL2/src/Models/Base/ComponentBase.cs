@@ -65,7 +65,7 @@ namespace Belrador.SL2.Models.Base
             if (!_CanPublishEvents || EventAggregator == null)
                 return;
             var args = new TEventArgs();
-            args.Set(_Value, BoardNumber, Name, PhysicalComponentName, this);
+            args.Set(_Value, BoardNumber, Name, this);
             EventAggregator.GetEvent<TEvent>().Publish(args);
         }
     }

@@ -2,8 +2,8 @@ namespace Belrador.SLX.Events.Base
 {
     /// <summary>
     /// The common base of the SLX component event args: the value, the component name (as
-    /// PropertyName), the board number and the physical name. The parameterless constructor is
-    /// there for the new() constraint of the view-model bases.
+    /// PropertyName) and the board number. The parameterless constructor is there for the new()
+    /// constraint of the view-model bases.
     /// </summary>
     public class ComponentEventArgs<T> : PropertyChangedEventArgs, IComponentEventArgs<T>
     {
@@ -17,8 +17,6 @@ namespace Belrador.SLX.Events.Base
 
         public byte BoardNumber { get; private set; }
 
-        public string PhysicalComponentName { get; private set; }
-
         public object Sender { get; private set; }
 
         /// <summary>
@@ -29,12 +27,11 @@ namespace Belrador.SLX.Events.Base
         /// <summary>
         /// Fills args made with the parameterless constructor (used by the publishing components).
         /// </summary>
-        internal void Set(T value, byte boardNumber, string propertyName, string physicalComponentName, object sender)
+        internal void Set(T value, byte boardNumber, string propertyName, object sender)
         {
             Value = value;
             BoardNumber = boardNumber;
             _PropertyName = propertyName;
-            PhysicalComponentName = physicalComponentName;
             Sender = sender;
         }
     }

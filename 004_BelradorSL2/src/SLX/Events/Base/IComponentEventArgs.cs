@@ -13,10 +13,5 @@ namespace Belrador.SLX.Events.Base
         /// The number of the board whose component published the event.
         /// </summary>
         byte BoardNumber { get; }
-
-        /// <summary>
-        /// The component's physical (board) name.
-        /// </summary>
-        string PhysicalComponentName { get; }
     }
 }
