@@ -13,9 +13,9 @@ namespace Unicard.Board
     /// answers each with a board frame (the format is documented on ProcessUnicard).
     /// <para>Each host frame: a zone whose heater bit is on warms by 2 degC; with the bit
     /// off it cools by CoolingPerFrame, not below Ambient. The outputs received are kept (read them
-    /// with Solenoid, Heater, LED, ...) and echoed in the answer. GC inputs, analog input voltages
-    /// (pressures, encoder voltages) and temperatures are what the test sets. While IsAnswering is
-    /// false the board stays silent.</para>
+    /// with Solenoid, Heater, LED, ...). GC inputs, analog input voltages (pressures, encoder
+    /// voltages) and temperatures are what the test sets. While IsAnswering is false the board
+    /// stays silent.</para>
     /// </summary>
     public sealed class UnicardBoard : ISerialLine, IDisposable
     {
@@ -150,7 +150,6 @@ namespace Unicard.Board
                 WriteUInt16(payload, ProcessUnicard.AnalogInOffset + 2 * i, (ushort)Math.Round(_AnalogIns[i] * 1000));
             }
             payload[ProcessUnicard.GCInOffset] = _GCIns;
-            Array.Copy(_Outputs, 0, payload, ProcessUnicard.EchoOffset, 8);
             return payload;
         }
 

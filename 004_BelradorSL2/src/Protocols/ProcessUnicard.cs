@@ -22,10 +22,9 @@ namespace Belrador.SL2.Protocols
     /// (0 while MPOS bits are disabled); [7] flags, bit 0 = link active (sent once per
     /// SendLinkActive); [8-11] analog outputs 1-4 (0-255); [12-13] multi-position valves 1-2
     /// (position 0-255).</para>
-    /// <para>Board frame (Process), N = 41: [0-15] thermocouples 1-8, int16 tenths of degC;
+    /// <para>Board frame (Process), N = 33: [0-15] thermocouples 1-8, int16 tenths of degC;
     /// [16-31] analog inputs 1-8, uint16 millivolts (pressure and voltage sensors share them);
-    /// [32] GC inputs 1-8, 1 = contact closed; [33-40] echo of host payload bytes [0-7] as the
-    /// board applied them (not used by the host).</para>
+    /// [32] GC inputs 1-8, 1 = contact closed.</para>
     /// <para>Readings go to the components uncalibrated (degC, V); each applies its gain and zero.
     /// A GC input reads ready when its contact is closed (GCReadyContactType IsClosedWhenGCIsReady,
     /// the default) or open (IsOpenWhenGCIsReady), inverted again when InverseGCReady is set.</para>
@@ -36,11 +35,10 @@ namespace Belrador.SL2.Protocols
         internal const byte STX = 0x02;
         internal const byte ETX = 0x03;
         internal const int OutputPayloadLength = 14;
-        internal const int InputPayloadLength = 41;
+        internal const int InputPayloadLength = 33;
         internal const int ThermocoupleOffset = 0;
         internal const int AnalogInOffset = 16;
         internal const int GCInOffset = 32;
-        internal const int EchoOffset = 33;
         private const int MaxBufferLength = 4096;
         private readonly Unicard _Unicard;
         #endregion
