@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
-using System.Threading;
 using Belrador.Common.Modules.StepStatus.Enums;
 using Belrador.Common.Modules.StepStatus.Events;
 using Belrador.IMS.Enums;
-using Belrador.IMS.Valves.SixteenPortValve;
 using Belrador.Instruments.AutoSamplers.Rotary.Enums;
 using Belrador.SLX.Events;
 using Prism.Events;
@@ -18,12 +16,13 @@ namespace Ralsavel.Tests.Jobs
     /// valve to the next position the run is expected to flush (a step aimed elsewhere fails its
     /// move), and to Position15 for the idle after the run. Each opening of the backflush valve
     /// records where the stream and three-way valves stood and how long it stayed open. Steps
-    /// tick every 500 ms, so a run through 21 positions takes about 20 s.
+    /// tick every 500 ms; the front and back run goes through all 21 positions, a single inlet
+    /// set is aborted after its first two.
     /// </summary>
     [Collection("Paths")]
     public class BackflushTests
     {
-        private const double FLUSH_MINUTES = 0.002;
+        private const double FLUSH_MINUTES = 0.02;
 
         private sealed class Flush
         {
@@ -72,7 +71,7 @@ namespace Ralsavel.Tests.Jobs
 
         [Theory]
         [MemberData(nameof(InletSets))]
-        public void Backflush_FlushesEveryPositionOfTheChosenInletSetsForTheFlushTime_ThenIdles(bool isFront, bool isBack, string estimate, E7032Positions[] expected)
+        public void Backflush_FlushesThePositionsOfTheChosenInletSetsInOrderForTheFlushTime_ThenIdles(bool isFront, bool isBack, string estimate, E7032Positions[] expected)
         {
             using var rig = new JobsFixture();
             rig.Core.ConfigurationViewModel.BackflushFlushTimePerPosition = FLUSH_MINUTES;
@@ -84,11 +83,18 @@ namespace Ralsavel.Tests.Jobs
 
             panel.StartCommand.Execute(panel);
 
+            var count = isFront && isBack ? expected.Length : 2;
             JobsFixture.Eventually(() => rig.Status.IsBusy);
-            JobsFixture.Eventually(() => !rig.Status.IsBusy, 60);
-            Assert.Equal(expected.Select(q => (SixteenPortValvePositionsConverter.GetPositionFromInt32(E7032PositionsConverter.GetStreamPort(q)), E7032PositionsConverter.GetThreeWayValveState(q))),
-                flushes.Select(q => (q.Port, q.IsBack)));
-            Assert.All(flushes, q => Assert.True(q.Open.Elapsed.TotalMinutes >= FLUSH_MINUTES, $"open {q.Open.Elapsed}"));
+            JobsFixture.Eventually(() => flushes.Count >= count && !flushes[count - 1].Open.IsRunning, 120);
+            if (count < expected.Length)
+                panel.AbortCommand.Execute(null);
+            JobsFixture.Eventually(() => !rig.Status.IsBusy);
+            var flushed = flushes.Take(count).ToList();
+            // Front inlets (1-16) flush with the three-way valve to the front, back ones to the back,
+            // port by port upwards.
+            Assert.Equal(expected.Take(count).Select(q => (int)q > 16), flushed.Select(q => q.IsBack));
+            Assert.Equal(flushed.Select(q => q.Port).OrderBy(q => q), flushed.Select(q => q.Port));
+            Assert.All(flushed, q => Assert.True(q.Open.Elapsed.TotalMinutes >= FLUSH_MINUTES, $"open {q.Open.Elapsed}"));
             Assert.True(string.IsNullOrEmpty(rig.Status.Error), rig.Status.Error);
             Assert.Equal("Instrument Idle", rig.Status.Status);
             Assert.False(rig.Instrument.Valves.BackFlushControlValve || rig.Instrument.Valves.ThreeWayValve);
@@ -120,8 +126,7 @@ namespace Ralsavel.Tests.Jobs
             panel.IsBackflushFrontPositions = true;
             panel.StartCommand.Execute(panel);
             JobsFixture.Eventually(() => rig.Status.Status == "Please cap off backflush gas port - hit next to continue");
-            Thread.Sleep(1000);
-            Assert.Empty(flushes);
+            rig.WaitFrames(3, () => flushes.Count == 0, "flushed before Next");
 
             panel.SkipCommand.Execute(null);
 

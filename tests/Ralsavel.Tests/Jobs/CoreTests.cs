@@ -1,13 +1,12 @@
 using System;
-using System.Diagnostics;
-using System.Threading;
 using Belrador.Common.Modules.ApplicationStatus.Publishers;
+using Belrador.SL2.Models;
 using Xunit;
 
 namespace Ralsavel.Tests.Jobs
 {
     /// <summary>
-    /// The core's background tick and VIEW > COMMANDS > Clear Error, as the status bar shows them.
+    /// The core's background tick, as the status bar shows it, and the shut-down to idle.
     /// </summary>
     [Collection("Paths")]
     public class CoreTests
@@ -27,13 +26,9 @@ namespace Ralsavel.Tests.Jobs
             var busy = new IsBusyPublisher(rig.EventAggregator, "Sequence", "Ralsavel");
             busy.SetValue(true);
             Assert.True(rig.Status.IsBusy);
-            Thread.Sleep(1000);
-            var watch = Stopwatch.StartNew();
-            while (watch.Elapsed.TotalSeconds < 1.5)
-            {
-                Assert.False(board.LinkActive, "link active while busy");
-                Thread.Sleep(20);
-            }
+            // A tick from before the busy may reach the board in the next frame; none after it.
+            rig.WaitFrames(2);
+            rig.WaitFrames(4, () => !board.LinkActive, "link active while busy");
 
             busy.SetValue(false);
             Assert.False(rig.Status.IsBusy);
@@ -42,21 +37,25 @@ namespace Ralsavel.Tests.Jobs
         }
 
         [Fact]
-        public void ClearError_ClearsTheErrorTheStatusBarShows()
+        public void ShutDown_SetsOutputsLedsAndSetpointsToIdle()
         {
             using var rig = new JobsFixture();
-            // The rotary valve zone past its safety limit makes the next step fail.
-            rig.Board.SetTemperature(1, 450);
-            JobsFixture.Eventually(() => rig.Core.SafetyTrippedSubscriber.IsSafetyTripped);
-            rig.Press("Set to Idle State");
-            JobsFixture.Eventually(() => rig.Status.Error == "0) Error: Heater safety tripped, aborting...");
-            JobsFixture.Eventually(() => !rig.Status.IsBusy);
-            Assert.Equal("Error. Unable to set to idle state.", rig.Status.Status);
+            JobsFixture.Eventually(() => rig.Status.Status == "Instrument Idle" && !rig.Status.IsBusy, what: "start-up idle");
+            var instrument = rig.Instrument;
+            var sample = instrument.TemperatureZones.Sample;
+            instrument.Valves.CryoValve = true;
+            instrument.LEDs.IsSequenceRunning = true;
+            sample.Controller.SetSetpoint(90);
+            sample.Controller.SetHeaterMax(255);
+            var board = rig.Board;
+            JobsFixture.Eventually(() => board.Solenoid(2) && board.LED(1) && board.Heater(3));
 
-            rig.Press("Clear Error");
+            // As InstrumentViewModel.CleanUp does when the program closes.
+            rig.Core.IdleSetpoints();
 
-            Assert.Equal(string.Empty, rig.Status.Error);
-            Assert.Equal("Error. Unable to set to idle state.", rig.Status.Status);
+            JobsFixture.Eventually(() => !board.Solenoid(2) && !board.LED(1) && !board.Heater(3));
+            Assert.Equal((-220d, (byte)0), (sample.Setpoint, ((TemperatureZone)sample).HeaterMax));
+            JobsFixture.Eventually(() => rig.Status.Status == "Instrument Idle" && !rig.Status.IsBusy);
         }
     }
 }

@@ -39,6 +39,11 @@ namespace Ralsavel.Tests.Jobs
             rig.Board.SetTemperature(1, 60);
             JobsFixture.Eventually(() => zones.RotaryValve.Value < 100);
             Assert.True(rig.Core.SafetyTrippedSubscriber.IsSafetyTripped);
+
+            // VIEW > COMMANDS > Clear Error empties the status bar's error and keeps the status.
+            rig.Press("Clear Error");
+            Assert.Equal(string.Empty, rig.Status.Error);
+            Assert.Equal("Cannot run sequence when heater safety has tripped", rig.Status.Status);
         }
     }
 }

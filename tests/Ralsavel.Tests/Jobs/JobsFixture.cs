@@ -132,6 +132,21 @@ namespace Ralsavel.Tests.Jobs
             }
         }
 
+        /// <summary>
+        /// Waits until the board has taken this many more host frames (one a 400 ms board cycle),
+        /// counted by channel 8, which no zone of the board file heats, cooling CoolingPerFrame a
+        /// frame; the check, if given, must hold at every poll on the way.
+        /// </summary>
+        internal void WaitFrames(int frames, Func<bool> check = null, string what = null)
+        {
+            Board.SetTemperature(8, 100);
+            Eventually(() =>
+            {
+                Assert.True(check?.Invoke() ?? true, what);
+                return Board.GetTemperature(8) <= 100 - (frames - 0.5) * Board.CoolingPerFrame;
+            });
+        }
+
         public void Dispose()
         {
             Core.Dispose();
