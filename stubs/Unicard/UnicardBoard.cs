@@ -81,13 +81,7 @@ namespace Unicard.Board
 
         public bool Heater(int channel) => Bit(5, channel);
 
-        public bool MPOSBit(int channel) => Bit(6, channel);
-
         public bool LinkActive => Bit(7, 1);
-
-        public byte AnalogOut(int channel) => Output(7 + channel);
-
-        public byte MultiPositionValve(int channel) => Output(11 + channel);
         #endregion
 
         #region Serial line

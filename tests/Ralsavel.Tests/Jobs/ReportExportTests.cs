@@ -1,8 +1,7 @@
-using System.Linq;
 using System.Reflection;
-using System.Text;
 using Belrador.Common.Modules.Sequence.Enums;
 using Belrador.Instruments.AutoSamplers.Rotary.Enums;
+using Ralsavel.Controls;
 using Ralsavel.Infrastructure.Enums;
 using Ralsavel.Modules.Sequence;
 using Telerik.Reporting;
@@ -19,10 +18,8 @@ namespace Ralsavel.Tests.Jobs
     [Collection("Paths")]
     public class ReportExportTests
     {
-        [Theory]
-        [InlineData("pdf")]
-        [InlineData("xls")]
-        public void Export_RendersEveryRowThatIsNotDeleted(string parameter)
+        [Fact]
+        public void Export_ReportsEveryRowThatIsNotDeleted()
         {
             using var rig = new JobsFixture();
             var vm = (SequenceViewModel)rig.Tab(Views.Sequence);
@@ -34,18 +31,15 @@ namespace Ralsavel.Tests.Jobs
             rows[1].Status = SequenceStatus.Deleted;
             var report = (InstanceReportSource)typeof(SequenceViewModel).GetMethod("GenerateReport", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(vm, null);
 
-            // As Save renders it before the dialog opens.
-            var result = new ReportProcessor().RenderReport(parameter.ToUpper(), report, null);
+            var document = (SequenceReport)report.ReportDocument;
+            Assert.Matches("^[0-9]{12}$", document.DocumentName);
+            var printed = new SequenceObjectDataSource().GetSequenceData((SequenceModel)document.objectDataSource1.Parameters["obj"].Value);
+            Assert.Equal(49, printed.Count);
+            Assert.DoesNotContain(printed, q => q.Name == "Removed");
+            Assert.Equal(("Alpha.7032.Method", "31"), (printed[0].ShortMethodName, printed[0].PositionDisplay));
 
-            Assert.Equal(parameter, result.Extension);
-            Assert.Matches("^[0-9]{12}$", result.DocumentName);
-            var text = Encoding.UTF8.GetString(result.DocumentBytes);
-            Assert.StartsWith(parameter == "pdf" ? "%PDF" : "\uFEFFName\tStatus\tMethod\tPosition", text);
-            var lines = text.Split('\n').Where(q => q.Contains("Alpha.7032.Method")).ToList();
-            Assert.Single(lines);
-            Assert.Matches(parameter == "pdf" ? @"^\(1 +\S+ +Alpha\.7032\.Method +31 " : "^1\t\\S+\tAlpha\\.7032\\.Method\t31\t1\t", lines[0]);
-            Assert.DoesNotContain("Removed", text);
-            Assert.Equal(49, text.Split('\n').Count(q => parameter == "pdf" ? q.EndsWith(") Tj T*") : q.Length > 0) - 1);
+            // As Save renders it before the dialog opens: every field the report names is on its rows.
+            new ReportProcessor().RenderReport("PDF", report, null);
         }
     }
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using Belrador.IMS.Valves;
+using Ralsavel.Infrastructure.Directories;
 using Ralsavel.Infrastructure.Enums;
 using Ralsavel.Modules.Configuration;
 using Ralsavel.Modules.Method;
@@ -24,6 +25,7 @@ namespace Ralsavel.Tests.Jobs
             using var rig = new JobsFixture();
             var overrides = (OverrideSettings)rig.Tab(Views.Override);
             var previousLoopComport = overrides.LoopController.Comport;
+            var previousSwitch = overrides.E7032.IsOverrideEnabled;
             try
             {
                 var configuration = (ConfigurationViewModel)rig.Tab(Views.Configuration);
@@ -39,6 +41,8 @@ namespace Ralsavel.Tests.Jobs
                 rotary.RunCurrent = 50;
                 rig.Press("Save Rotary Valve Calibration");
                 overrides.LoopController.Comport = 12;
+                overrides.LoopController.ComportInUse = 4;
+                overrides.E7032.IsOverrideEnabled = true;
                 rig.Press("Save Override");
                 // "Save Method" asks for the file name in a dialog; a sequence row names the file.
                 var method = (MethodViewModel)rig.Tab(Views.Method);
@@ -62,6 +66,7 @@ namespace Ralsavel.Tests.Jobs
                 var loadedRotary = new RotaryValveCalibrationViewModel();
                 loadedRotary.LoadDefaultFile();
                 overrides.LoopController.Comport = 0;
+                overrides.E7032.IsOverrideEnabled = false;
                 overrides.LoadDefaultFile();
                 var loadedMethod = new MethodViewModel(loadedConfiguration.ShallowCloneOfUnderLyingModel());
                 Assert.True(loadedMethod.LoadFromPath(methodFile));
@@ -70,12 +75,16 @@ namespace Ralsavel.Tests.Jobs
                 Assert.Equal(45.0, loadedConfiguration.MaximumPressure);
                 Assert.Equal((65d, 0.5), (loadedTemperatures.IdleTransferLine, loadedTemperatures.BakeOutTimeOut));
                 Assert.Equal((12000, (byte?)50), (loadedRotary.MovementOffset, loadedRotary.RunCurrent));
-                Assert.Equal((byte)12, overrides.LoopController.Comport);
+                Assert.Equal(((byte)12, true), (overrides.LoopController.Comport, overrides.E7032.IsOverrideEnabled));
+                // The port in use is what the controller opened, not a setting: it is not saved.
+                Assert.DoesNotContain("ComportInUse", File.ReadAllText(Path.Combine(Paths.Current.Configuration, "Default.7032.Override")));
                 Assert.Equal((0.05, true, 120d), (loadedMethod.SampleFlushDuration, loadedMethod.IsUseCryofocuser, loadedMethod.GCTransferLineTemperature));
             }
             finally
             {
                 overrides.LoopController.Comport = previousLoopComport;
+                overrides.LoopController.ComportInUse = 0;
+                overrides.E7032.IsOverrideEnabled = previousSwitch;
             }
         }
     }

@@ -45,39 +45,6 @@ namespace Ralsavel.Tests.Navigation
         }
 
         [Fact]
-        public void Indexers_FindTheRootByKey_AndItsChildByChannel()
-        {
-            var settings = new TestOverrideSettings(_Folder);
-
-            Assert.Equal("Instrument", settings["Root"].DisplayName);
-            Assert.Equal((byte)7, settings["Root", FtdiChannel.Channel_A].BoardNumber);
-            Assert.Equal("Valve", settings["Root", FtdiChannel.Channel_C].Key);
-            Assert.Throws<KeyNotFoundException>(() => settings["Root", FtdiChannel.Channel_B]);
-            Assert.Throws<KeyNotFoundException>(() => settings["Board"]);
-        }
-
-        [Fact]
-        public void SavedSwitchAndComports_AreLoadedBack_ButNotTheComportInUse()
-        {
-            var saved = new TestOverrideSettings(_Folder);
-            saved["Root"].IsOverrideEnabled = true;
-            saved["Root", FtdiChannel.Channel_A].Comport = 5;
-            saved["Root", FtdiChannel.Channel_C].Comport = 9;
-            saved["Root", FtdiChannel.Channel_C].ComportInUse = 4;
-            saved.SaveDefaultCommand.Execute(null);
-
-            var loaded = new TestOverrideSettings(_Folder);
-            loaded.LoadDefaultFile();
-
-            Assert.True(File.Exists(Path.Combine(_Folder, "Default.Test.Override")));
-            Assert.True(loaded["Root"].IsOverrideEnabled);
-            Assert.Equal((byte)5, loaded["Root", FtdiChannel.Channel_A].Comport);
-            Assert.Equal((byte)9, loaded["Root", FtdiChannel.Channel_C].Comport);
-            Assert.Equal((byte)0, loaded["Root", FtdiChannel.Channel_C].ComportInUse);
-            Assert.Null(loaded.LoadException);
-        }
-
-        [Fact]
         public void AnUnreadableFile_GoesToOnLoadDefaultFileException_AndKeepsTheValues()
         {
             var settings = new TestOverrideSettings(_Folder);

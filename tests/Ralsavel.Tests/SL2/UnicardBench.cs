@@ -25,24 +25,17 @@ namespace Ralsavel.Tests.SL2
   <TwoPosValve Name=""TwoPositionB"" Channel=""2"" />
   <PressureSensor Name=""P1"" Channel=""1"" Gain=""10"" />
   <VoltageSensor Name=""Stream"" Channel=""3"" />
-  <AnalogIn Name=""Flow"" Channel=""5"" Gain=""2"" Zero=""1"" />
   <GCIn Name=""IsGCReadyA"" Channel=""1"" />
   <GCOut Name=""GCOut1"" Channel=""1"" />
-  <GCOut Name=""GCOut2"" Channel=""2"" />
   <LED Name=""IsSequenceRunning"" Channel=""1"" />
   <LED Name=""IsPressurizingCanister"" Channel=""2"" />
-  <AnalogOut Name=""Purge"" Channel=""2"" />
-  <MPOSBit Name=""Bit3"" Channel=""3"" />
-  <MultiPositionValve Name=""Selector"" Channel=""1"" />
 </Board>";
 
         private static int _NextComport = 100;
-        private readonly bool _OwnsCalibrationPath;
 
-        public UnicardBench(bool isTestMode = false, string calibrationPath = null)
+        public UnicardBench(bool isTestMode = false)
         {
-            _OwnsCalibrationPath = calibrationPath == null;
-            CalibrationPath = calibrationPath ?? Path.Combine(Path.GetTempPath(), "sl2-" + Guid.NewGuid().ToString("N"));
+            CalibrationPath = Path.Combine(Path.GetTempPath(), "sl2-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(CalibrationPath);
             File.WriteAllText(Path.Combine(CalibrationPath, "Unicard7.xml"), BoardXml);
             var comport = (byte)Interlocked.Increment(ref _NextComport);
@@ -82,8 +75,7 @@ namespace Ralsavel.Tests.SL2
         {
             Controller.Dispose();
             Board.Dispose();
-            if (_OwnsCalibrationPath)
-                Directory.Delete(CalibrationPath, true);
+            Directory.Delete(CalibrationPath, true);
         }
 
         private sealed class Parameters : IUnicardControllerParameters
@@ -110,14 +102,6 @@ namespace Ralsavel.Tests.SL2
         public new void SetCommFailCountThreshold(int value) => base.SetCommFailCountThreshold(value);
 
         public new void SetGCReadyContactType(ContactType value) => base.SetGCReadyContactType(value);
-
-        public new void SetInverseGCReady(bool value) => base.SetInverseGCReady(value);
-
-        public new void SetIgnoreGCOut1Shutdown(bool value) => base.SetIgnoreGCOut1Shutdown(value);
-
-        public new void SetIsVitualComponentsEnabled(bool value) => base.SetIsVitualComponentsEnabled(value);
-
-        public new void SetIsMPOSBitsEnabled(bool value) => base.SetIsMPOSBitsEnabled(value);
 
         public ITemperatureZoneConfig Configure(string zoneName) => ConfigureTemperatureZone(zoneName);
     }

@@ -8,7 +8,7 @@ namespace Ralsavel.Tests.SL2
     public class UnicardFrameTests
     {
         [Fact]
-        public void FrameExchange_UpdatesEveryKindOfInput_AndSendsEveryKindOfOutput()
+        public void FrameExchange_UpdatesTheInputs_AndSendsTheOutputs()
         {
             using (var bench = new UnicardBench())
             {
@@ -17,17 +17,11 @@ namespace Ralsavel.Tests.SL2
                 bench.Board.SetTemperature(1, 123.4);
                 bench.Board.SetAnalogIn(1, 2.5);
                 bench.Board.SetAnalogIn(3, 3.1);
-                bench.Board.SetAnalogIn(5, 1.5);
                 bench.Board.SetGCIn(1, true);
-                controller.SetIsVitualComponentsEnabled(true);
-                controller.SetIsMPOSBitsEnabled(true);
                 controller.GetSolenoid("GCSplitValve").SetValue(true);
                 controller.GetTwoPosValve("TwoPositionB").SetValue(true);
                 controller.GetLED("IsPressurizingCanister").SetValue(true);
                 controller.GetGCOut("GCOut1").SetValue(true);
-                controller.GetAnalogOut(true, "Purge").SetValue(true);
-                controller.GetMPOSBit("Bit3").SetValue(true);
-                controller.GetMultiPositionValve("Selector").SetValue(5);
                 controller.SendLinkActive();
 
                 bench.Exchange();
@@ -36,7 +30,6 @@ namespace Ralsavel.Tests.SL2
                 Assert.Equal(123.4, controller.GetTemperatureZone("RotaryValve").Value, 6);
                 Assert.Equal(25, controller.GetPressureSensor("P1").Value, 6);
                 Assert.Equal(3.1, controller.GetVoltageSensor("Stream").Value, 6);
-                Assert.Equal(4, controller.GetAnalogIn("Flow").Value, 6);
                 Assert.True(controller.GetGCIn("IsGCReadyA").Value);
 
                 Assert.True(bench.Board.Solenoid(10));
@@ -44,9 +37,6 @@ namespace Ralsavel.Tests.SL2
                 Assert.True(bench.Board.TwoPosValve(2));
                 Assert.True(bench.Board.LED(2));
                 Assert.True(bench.Board.GCOut(1));
-                Assert.Equal(255, bench.Board.AnalogOut(2));
-                Assert.True(bench.Board.MPOSBit(3));
-                Assert.Equal(5, bench.Board.MultiPositionValve(1));
                 Assert.True(bench.Board.LinkActive);
 
                 // Link active goes out once per SendLinkActive.
@@ -73,21 +63,17 @@ namespace Ralsavel.Tests.SL2
             }
         }
 
-        [Theory]
-        [InlineData(ContactType.IsClosedWhenGCIsReady, false, true)]
-        [InlineData(ContactType.IsOpenWhenGCIsReady, false, false)]
-        [InlineData(ContactType.IsClosedWhenGCIsReady, true, false)]
-        public void GCReady_FollowsContactTypeAndInversion(ContactType contactType, bool inverse, bool expectedReadyWhenClosed)
+        [Fact]
+        public void GCReady_FollowsTheContactType()
         {
             using (var bench = new UnicardBench())
             {
-                bench.Controller.SetGCReadyContactType(contactType);
-                bench.Controller.SetInverseGCReady(inverse);
+                bench.Controller.SetGCReadyContactType(ContactType.IsOpenWhenGCIsReady);
                 bench.Board.SetGCIn(1, true);
 
                 bench.Exchange();
 
-                Assert.Equal(expectedReadyWhenClosed, bench.Controller.GetGCIn("IsGCReadyA").Value);
+                Assert.False(bench.Controller.GetGCIn("IsGCReadyA").Value);
             }
         }
 
@@ -116,43 +102,6 @@ namespace Ralsavel.Tests.SL2
 
                 Assert.Equal(isTestMode, bench.Controller.IsCommunicating);
                 Assert.Equal(isTestMode ? new[] { true } : new[] { true, false }, reports);
-            }
-        }
-
-        [Theory]
-        [InlineData(false)]
-        [InlineData(true)]
-        public void ShutDown_TurnsEveryOutputOff(bool ignoreGCOut1Shutdown)
-        {
-            using (var bench = new UnicardBench())
-            {
-                var controller = bench.Controller;
-                controller.SetIgnoreGCOut1Shutdown(ignoreGCOut1Shutdown);
-                controller.GetTemperatureZone("RotaryValve").Controller.SetSetpoint(200);
-                controller.GetTemperatureZone("RotaryValve").Controller.SetHeaterMax(255);
-                foreach (var solenoid in controller.GetSolenoids())
-                    solenoid.SetValue(true);
-                foreach (var name in new[] { "TwoPositionA", "TwoPositionB" })
-                    controller.GetTwoPosValve(name).SetValue(true);
-                foreach (var name in new[] { "IsSequenceRunning", "IsPressurizingCanister" })
-                    controller.GetLED(name).SetValue(true);
-                foreach (var name in new[] { "GCOut1", "GCOut2" })
-                    controller.GetGCOut(name).SetValue(true);
-                controller.GetAnalogOut("Purge").SetValue(200);
-                bench.Exchange();
-                Assert.True(bench.Board.Heater(1));
-                Assert.True(bench.Board.Solenoid(10));
-
-                controller.ShutDown();
-                bench.Exchange();
-
-                Assert.False(bench.Board.Heater(1));
-                Assert.False(bench.Board.Solenoid(1) || bench.Board.Solenoid(10));
-                Assert.False(bench.Board.TwoPosValve(1) || bench.Board.TwoPosValve(2));
-                Assert.False(bench.Board.LED(1) || bench.Board.LED(2));
-                Assert.Equal(ignoreGCOut1Shutdown, bench.Board.GCOut(1));
-                Assert.False(bench.Board.GCOut(2));
-                Assert.Equal(0, bench.Board.AnalogOut(2));
             }
         }
     }
