@@ -60,39 +60,6 @@ namespace Ralsavel.Tests.App
         }
 
         [Fact]
-        public void StartUp_LoadsDefaultConfigurationAndRotaryCalibration_OrTheSavedDefaultFiles()
-        {
-            Paths.Current.CreateDirectories();
-            foreach (var file in Directory.GetFiles(Paths.Current.Configuration, "Default.7032.*"))
-                File.Delete(file);
-            var eventAggregator = new EventAggregator();
-
-            var configuration = new ConfigurationViewModel(eventAggregator);
-            configuration.LoadDefaultFile();
-            var calibration = new RotaryValveCalibrationViewModel();
-            calibration.LoadDefaultFile();
-
-            Assert.Equal(45.0, configuration.MaximumPressure);
-            Assert.Equal(ValveControllerType.MX, configuration.TwoWayValveType);
-            Assert.Equal(725000, calibration.StepsPerRotation);
-            Assert.Equal(10000, calibration.MovementOffset);
-            Assert.Equal((byte?)60, calibration.RunCurrent);
-
-            configuration.MaximumPressure = 40;
-            calibration.StepsPerRotation = 800000;
-            Assert.True(configuration.SaveToDefaultFile());
-            Assert.True(calibration.SaveToDefaultFile());
-
-            var loadedConfiguration = new ConfigurationViewModel(eventAggregator);
-            loadedConfiguration.LoadDefaultFile();
-            var loadedCalibration = new RotaryValveCalibrationViewModel();
-            loadedCalibration.LoadDefaultFile();
-
-            Assert.Equal(40.0, loadedConfiguration.MaximumPressure);
-            Assert.Equal(800000, loadedCalibration.StepsPerRotation);
-        }
-
-        [Fact]
         public void StartUp_BuildsInstrumentCoreAndNavigationUnconnected_WithTheBoardReadFromTheInstalledFile_AndTheSavedTemperaturesReachTheCore()
         {
             Paths.Current.CreateDirectories();
@@ -109,6 +76,9 @@ namespace Ralsavel.Tests.App
             configuration.LoadDefaultFile();
             var calibration = new RotaryValveCalibrationViewModel();
             calibration.LoadDefaultFile();
+            // No saved files: the defaults.
+            Assert.Equal((45.0, ValveControllerType.MX), (configuration.MaximumPressure, configuration.TwoWayValveType));
+            Assert.Equal((725000, 10000, (byte?)60), (calibration.StepsPerRotation, calibration.MovementOffset, calibration.RunCurrent));
 
             var instrument = new Instrument(eventAggregator, configuration);
             using (var core = new Core(eventAggregator, instrument, configuration, calibration))

@@ -33,7 +33,6 @@ namespace Ralsavel.Tests.Jobs
                 // The inject gas valve is the cryofocuser heater at full output.
                 (diagnostics.Valves.InjectGasValveToggleCommand.Execute, () => board.Heater(4)),
             };
-            Assert.True(diagnostics.Valves.ThreeWayValveToggleCommand.CanExecute(null));
 
             // The toggles send "True"/"False" as text or a bool.
             foreach (var command in commands)

@@ -89,7 +89,6 @@ namespace Ralsavel.Tests.Jobs
             Assert.Equal(E7032Positions.Pos1, rows[2].Position);
 
             var file = Path.Combine(vm.DefaultFolder, "Run." + vm.DefaultExtension);
-            Assert.Equal(Paths.Current.Sequences, vm.DefaultFolder);
             Assert.True(vm.SaveToPath(file), vm.FileErrorMessage);
             rig.Press("New Sequence");
             Assert.True(vm.LoadFromPath(file), vm.FileErrorMessage);

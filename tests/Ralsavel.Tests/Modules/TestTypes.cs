@@ -21,16 +21,10 @@ namespace Ralsavel.Tests.Modules
 
         public bool IsFinished { get; private set; }
 
-        public bool IsStarted { get; private set; }
-
-        public bool IsSkipRun { get; private set; }
-
         /// <summary>
         /// Set once the step has ticked; tests wait on it before commanding the process.
         /// </summary>
         public ManualResetEventSlim Ticked { get; } = new ManualResetEventSlim();
-
-        public int Ticks { get; private set; }
 
         public void Done() => StopTimer();
 
@@ -40,21 +34,8 @@ namespace Ralsavel.Tests.Modules
             return base.Finish();
         }
 
-        protected override bool Skip()
-        {
-            IsSkipRun = true;
-            return base.Skip();
-        }
-
-        protected override bool Start()
-        {
-            IsStarted = true;
-            return base.Start();
-        }
-
         protected override void Tick()
         {
-            Ticks++;
             Ticked.Set();
             _OnTick?.Invoke(this);
         }

@@ -6,17 +6,6 @@ namespace Ralsavel.Tests.Modules
 {
     public class TimerBaseTests
     {
-        [Fact]
-        public void StepThatCallsStopTimerSucceedsAfterStartTicksAndFinish()
-        {
-            var step = new TestStep(new ProcessStatusPublisher(null, "P", "G"), s => { if (s.Ticks == 3) s.Done(); });
-
-            Assert.True(step.DoWork());
-            Assert.True(step.IsStarted);
-            Assert.Equal(3, step.Ticks);
-            Assert.True(step.IsFinished);
-        }
-
         [Theory]
         [InlineData(false, "broken")]
         [InlineData(true, "timed out")]

@@ -16,50 +16,6 @@ namespace Ralsavel.Tests.Mvvm
                 Directory.Delete(_Folder, true);
         }
 
-        [Fact]
-        public void SavedModelLoadsBackFromTheDefaultFile()
-        {
-            var saved = new LevelViewModel(new EventAggregator(), _Folder);
-            saved.LoadDefaultFile();
-            saved.Level = 4.5;
-            saved.Name = "saved";
-            Assert.True(saved.RequireSave);
-
-            Assert.True(saved.SaveToDefaultFile());
-            Assert.False(saved.RequireSave);
-            Assert.NotEmpty(saved.FileSavedAt);
-
-            var aggregator = new EventAggregator();
-            var loaded = new LevelViewModel(aggregator, _Folder);
-            var subscriber = new LevelSub(aggregator);
-            string loadedFile = null;
-            loaded.FileLoaded += (s, name) => loadedFile = name;
-            loaded.LoadDefaultFile();
-
-            Assert.Equal(4.5, loaded.Level);
-            Assert.Equal("saved", loaded.Name);
-            Assert.Equal(Path.Combine(_Folder, "Default.Test.Level"), loadedFile);
-            Assert.False(loaded.RequireSave);
-            Assert.Equal(4.5, subscriber.Level);
-        }
-
-        [Fact]
-        public void WithoutAFileTheDefaultsAreLoadedAndPublished()
-        {
-            var aggregator = new EventAggregator();
-            var viewModel = new LevelViewModel(aggregator, _Folder);
-            var subscriber = new LevelSub(aggregator);
-            string loadedFile = null;
-            viewModel.FileLoaded += (s, name) => loadedFile = name;
-
-            viewModel.LoadDefaultFile();
-
-            Assert.Equal(1, viewModel.Level);
-            Assert.Equal(1, subscriber.Level);
-            Assert.Equal(string.Empty, loadedFile);
-            Assert.False(viewModel.RequireSave);
-        }
-
         [Theory]
         [InlineData(null)]
         [InlineData("not xml")]

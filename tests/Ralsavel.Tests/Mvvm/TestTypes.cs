@@ -64,8 +64,6 @@ namespace Ralsavel.Tests.Mvvm
 
         public int Received { get; private set; }
 
-        public double Level => DataModel.Level;
-
         public void Subscribe() => SubscribeToEvents();
 
         protected override void OnChangeCallBack(LevelChangedEventArgs e)

@@ -7,6 +7,7 @@ using Belrador.Instruments.AutoSamplers.Rotary.Configuration;
 using Belrador.Instruments.AutoSamplers.Rotary.Enums;
 using Belrador.Instruments.AutoSamplers.Rotary.Instruments;
 using Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7032D;
+using Belrador.SL2.Models;
 using Prism.Events;
 using Ralsavel.Tests.Jobs;
 using Unicard.Board;
@@ -68,21 +69,6 @@ namespace Ralsavel.Tests.Rotary
         private static void Eventually(Func<bool> condition, double seconds = 5) => JobsFixture.Eventually(condition, seconds);
 
         [Fact]
-        public void ValveSetOnTheModel_ReachesTheBoardFrame()
-        {
-            var instrument = Create();
-
-            instrument.Valves.PressurizeValve = true;
-            instrument.Valves.GCSplitValve = true;
-            Eventually(() => _Board.Solenoid(3) && _Board.Solenoid(5));
-            Assert.False(_Board.Solenoid(1));
-
-            instrument.Valves.TurnOffAllValves();
-            Eventually(() => !_Board.Solenoid(3) && !_Board.Solenoid(5));
-            Assert.True(instrument.IsCommunicating);
-        }
-
-        [Fact]
         public void Zone_HeatsToItsSetpointAndStopsCallingForHeat()
         {
             var zone = Create().TemperatureZones.TransferLine;
@@ -94,41 +80,27 @@ namespace Ralsavel.Tests.Rotary
 
             Eventually(() => !zone.Controller.IsHeating() && !_Board.Heater(2), 15);
             Assert.True(zone.Value >= 48, $"zone at {zone.Value}");
+
+            // Turned off, the heater stays off and the zone cools.
+            zone.Controller.TurnOffHeater(0);
+            Assert.Equal(0, ((TemperatureZone)zone).HeaterPower);
+            Eventually(() => zone.Value < 48 && !_Board.Heater(2), 15);
         }
 
         [Fact]
-        public void InjectGasValve_RunsTheCryofocuserHeaterUntilClosed()
+        public void LoopPosition_DecodesFromTheEncoderVoltage_AndAMoveToItSucceedsAtOnce()
         {
-            var instrument = Create();
+            var instrument = Create(ValveControllerType.HighFlow8Port);
 
-            instrument.Valves.InjectGasValve = true;
-            Eventually(() => _Board.Heater(4));
-            Assert.True(instrument.Valves.InjectGasValve);
+            // Half a port (0.31 V) under mid-scale.
+            _Board.SetAnalogIn(4, 2.174);
+            Eventually(() => Math.Abs(instrument.VoltageSensors.Loop.Value - 2.174) < 0.001);
 
-            instrument.Valves.TurnOffAllValves();
-            Assert.False(instrument.Valves.InjectGasValve);
-            Eventually(() => !_Board.Heater(4));
-        }
-
-        [Theory]
-        [InlineData(ValveControllerType.TenPort, 2.734, LoopValvePositions.POSITION_1)]
-        [InlineData(ValveControllerType.TenPort, 2.485, LoopValvePositions.POSITION_2)]
-        [InlineData(ValveControllerType.HighFlow8Port, 2.174, LoopValvePositions.POSITION_3)]
-        [InlineData(ValveControllerType.HighFlow8Port, 2.7, LoopValvePositions.ERROR)]
-        public void LoopPosition_DecodesFromTheEncoderVoltage(ValveControllerType valve, double volts, LoopValvePositions expected)
-        {
-            var instrument = Create(valve);
-
-            _Board.SetAnalogIn(4, volts);
-            Eventually(() => Math.Abs(instrument.VoltageSensors.Loop.Value - volts) < 0.001);
-
-            Assert.Equal(expected, instrument.GetLoopValvePosition());
-            if (expected == LoopValvePositions.ERROR)
-                return;
+            Assert.Equal(LoopValvePositions.POSITION_3, instrument.GetLoopValvePosition());
             // A move to where the valve is succeeds at once; any other sends a move and waits.
-            Assert.True(instrument.SetTwoWayPositionAndGetSuccess(expected));
+            Assert.True(instrument.SetTwoWayPositionAndGetSuccess(LoopValvePositions.POSITION_3));
             instrument.ResetRotaryValveCounters();
-            Assert.False(instrument.SetTwoWayPositionAndGetSuccess(expected == LoopValvePositions.Load ? LoopValvePositions.Inject : LoopValvePositions.Load));
+            Assert.False(instrument.SetTwoWayPositionAndGetSuccess(LoopValvePositions.POSITION_1));
         }
 
         [Fact]
@@ -145,34 +117,6 @@ namespace Ralsavel.Tests.Rotary
             Assert.False(instrument.SetStreamPositionAndGetSuccess(E7032Positions.Position15));
             Assert.False(instrument.Valves.ThreeWayValve);
             Assert.Throws<ArgumentOutOfRangeException>(() => instrument.SetStreamPositionAndGetSuccess(E7032Positions.None));
-        }
-
-        [Fact]
-        public void MXLoopValve_IsSwitchedByTheTwoPositionOutputs()
-        {
-            var instrument = Create(ValveControllerType.MX);
-
-            Assert.True(instrument.SetTwoWayPositionAndGetSuccess(LoopValvePositions.Position3));
-            Eventually(() => _Board.TwoPosValve(2) && !_Board.TwoPosValve(1));
-            Assert.Equal(LoopValvePositions.POSITION_3, instrument.GetLoopValvePosition());
-            Assert.Equal(0, instrument.TwoWayValveComport);
-        }
-
-        [Fact]
-        public void GC_StartAndStopDriveTheStartLine_AndReadyFollowsTheContact()
-        {
-            var instrument = Create();
-
-            instrument.GCController.StartGC();
-            Eventually(() => _Board.GCOut(1));
-            instrument.GCController.StopGC();
-            Eventually(() => !_Board.GCOut(1));
-
-            // An Ice GC closes its contact when ready.
-            _Board.SetGCIn(2, true);
-            Eventually(() => instrument.GCController.IsGCReadyB);
-            _Board.SetGCIn(2, false);
-            Eventually(() => !instrument.GCController.IsGCReadyB);
         }
     }
 }

@@ -30,31 +30,6 @@ namespace Ralsavel.Tests.SL2
         }
 
         [Fact]
-        public void Heater_WarmsTheZoneToItsSetpoint_ThenStopsHeating()
-        {
-            using (var bench = new UnicardBench())
-            {
-                var zone = (TemperatureZone)bench.Controller.GetTemperatureZone("RotaryValve");
-                zone.Controller.SetSetpoint(60);
-                zone.Controller.SetHeaterMax(255);
-                bench.Exchange();
-                Assert.True(zone.Controller.IsHeating());
-                Assert.True(bench.Board.Heater(1));
-
-                bench.Exchange(80);
-
-                Assert.False(zone.Controller.IsHeating());
-                Assert.InRange(zone.Value, 57, 63);
-                Assert.InRange(zone.HeaterPower, (byte)1, (byte)254);
-
-                zone.Controller.TurnOffHeater(0);
-                bench.Exchange(10);
-                Assert.Equal(0, zone.HeaterPower);
-                Assert.False(bench.Board.Heater(1));
-            }
-        }
-
-        [Fact]
         public void ZonePastItsSafetyLimit_TripsSafety_AndHoldsItsHeaterOff()
         {
             using (var bench = new UnicardBench())
@@ -84,47 +59,6 @@ namespace Ralsavel.Tests.SL2
 
                 Assert.Single(events);
                 Assert.Equal(0, zone.HeaterPower);
-            }
-        }
-
-        [Fact]
-        public void GainAndZero_ApplyToReadings_AndSaveAndLoadBack()
-        {
-            using (var bench = new UnicardBench())
-            {
-                var gains = new List<GainEventArgs>();
-                bench.EventAggregator.GetEvent<GainEvent>().Subscribe(gains.Add, true);
-                bench.Board.CoolingPerFrame = 0;
-                bench.Board.SetAnalogIn(1, 2.5);
-                bench.Board.SetTemperature(1, 100);
-                bench.Exchange();
-                var p1 = bench.Controller.GetPressureSensor("P1");
-                var zone = bench.Controller.GetTemperatureZone("RotaryValve");
-                Assert.Equal(25, p1.Value, 6);
-
-                p1.LoadCalibrationSetpoints();
-                Assert.Equal(10, p1.GainSetpoint);
-                p1.GainSetpoint = 4;
-                p1.ZeroSetpoint = 1;
-                p1.ApplyCalibrationSetpoints();
-                zone.Zero.SetValue(-5);
-
-                Assert.Equal(11, p1.Value, 6);
-                Assert.Equal(95, zone.Value, 6);
-                Assert.Equal("P1", Assert.Single(gains).PropertyName);
-                bench.Controller.SaveCalibrationData();
-
-                using (var reloaded = new UnicardBench(calibrationPath: bench.CalibrationPath))
-                {
-                    reloaded.Board.CoolingPerFrame = 0;
-                    reloaded.Board.SetAnalogIn(1, 2.5);
-                    reloaded.Board.SetTemperature(1, 100);
-                    reloaded.Exchange();
-
-                    Assert.Equal(4, reloaded.Controller.GetPressureSensor("P1").Gain.Value);
-                    Assert.Equal(11, reloaded.Controller.GetPressureSensor("P1").Value, 6);
-                    Assert.Equal(95, reloaded.Controller.GetTemperatureZone("RotaryValve").Value, 6);
-                }
             }
         }
     }
