@@ -41,10 +41,5 @@ namespace Belrador.Common.Modules.Process
         /// Resets status, error and elapsed time and publishes the cleared state.
         /// </summary>
         void ClearAll();
-
-        /// <summary>
-        /// Tells the process of this name and group whether its Continue command may run.
-        /// </summary>
-        void SetIsContinueEnabled(bool value);
     }
 }

@@ -174,8 +174,8 @@ namespace Belrador.Common.Modules.Timers
         }
 
         /// <summary>
-        /// In a sub process, continue-enabled is published through the topmost parent's publisher
-        /// instead of this step's own.
+        /// Keeps the topmost parent's publisher for a step run in a sub process; no step publishes
+        /// continue-enabled, so nothing reads it yet.
         /// </summary>
         internal void InjectIsContinueEnabledPublisher(IProcessStatusPublisher publisher)
         {

@@ -7,8 +7,8 @@ namespace Belrador.Common.Modules.ApplicationStatus.Publishers
 {
     /// <summary>
     /// Keeps the last status, error and elapsed time of one process and publishes each change,
-    /// with the process name and group, as a ProcessStatusChangedEvent. Continue-enabled goes out
-    /// as an IsContinueEnabledChangedEvent. Without an event aggregator it only keeps the values.
+    /// with the process name and group, as a ProcessStatusChangedEvent. Without an event aggregator
+    /// it only keeps the values.
     /// </summary>
     public sealed class ProcessStatusPublisher : IProcessStatusPublisher
     {
@@ -96,11 +96,6 @@ namespace Belrador.Common.Modules.ApplicationStatus.Publishers
         {
             lock (_Lock) _Error = value ?? string.Empty;
             Publish(nameof(Error));
-        }
-
-        public void SetIsContinueEnabled(bool value)
-        {
-            _EventAggregator?.GetEvent<IsContinueEnabledChangedEvent>().Publish(new IsContinueEnabledChangedEventArgs(value, Name, ProcessGroup));
         }
 
         public void SetStatus(string value)
