@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using Belrador.IMS.Valves;
+using Prism.Events;
 using Ralsavel.Infrastructure.Directories;
 using Ralsavel.Infrastructure.Enums;
 using Ralsavel.Modules.Configuration;
@@ -79,6 +80,11 @@ namespace Ralsavel.Tests.Jobs
                 // The port in use is what the controller opened, not a setting: it is not saved.
                 Assert.DoesNotContain("ComportInUse", File.ReadAllText(Path.Combine(Paths.Current.Configuration, "Default.7032.Override")));
                 Assert.Equal((0.05, true, 120d), (loadedMethod.SampleFlushDuration, loadedMethod.IsUseCryofocuser, loadedMethod.GCTransferLineTemperature));
+
+                // A page edited before any file is loaded is still marked unsaved.
+                var freshConfiguration = new ConfigurationViewModel(new EventAggregator());
+                freshConfiguration.MaximumPressure = 40;
+                Assert.True(freshConfiguration.RequireSave);
             }
             finally
             {

@@ -167,10 +167,10 @@ namespace Ralsavel.Modules.Configuration
             DefaultExtension = "7032.Config";
             DefaultSelectedExportFormat = "7032.Config";
             DefaultFolder = Paths.Current.Configuration;
-            // The backing field is set directly because the publisher does not exist yet; the
-            // setter would not publish the model.
+            // The backing field is set before the publisher exists, so the model is published here.
             _Model = new ConfigurationModel();
             _Publisher = new ConfigurationPub(_EventAggregator);
+            _Publisher.StartPublishing(_Model);
             SubscribeToEvents();
         }
 
