@@ -85,6 +85,9 @@ namespace Ralsavel.Tests.Jobs
                 var freshConfiguration = new ConfigurationViewModel(new EventAggregator());
                 freshConfiguration.MaximumPressure = 40;
                 Assert.True(freshConfiguration.RequireSave);
+                var freshTemperatures = new TemperaturesViewModel(new EventAggregator());
+                freshTemperatures.IdleTransferLine = 70;
+                Assert.True(freshTemperatures.RequireSave);
             }
             finally
             {

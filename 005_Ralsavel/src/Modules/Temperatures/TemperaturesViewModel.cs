@@ -113,9 +113,9 @@ namespace Ralsavel.Modules.Temperatures
             // restart logic is bypassed for this first model.
             this._Model = new TemperaturesModel();
 
-            // The publisher is created after the model; when it starts publishing is left to the
-            // base class.
+            // The publisher is created after the model and starts publishing it at once.
             _Publisher = new TemperaturesPub(this._EventAggregator);
+            _Publisher.StartPublishing(this._Model);
 
             SubscribeToEvents();
         }
