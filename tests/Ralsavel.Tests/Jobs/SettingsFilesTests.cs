@@ -74,6 +74,7 @@ namespace Ralsavel.Tests.Jobs
 
                 Assert.Equal((2.5, true, ValveControllerType.TwoWayTenPort), (loadedConfiguration.FlushTime, loadedConfiguration.HasTedlarBag, loadedConfiguration.TwoWayValveType));
                 Assert.Equal(45.0, loadedConfiguration.MaximumPressure);
+                Assert.Equal(2.5, new ConfigurationModel(loadedConfiguration).FlushTime);
                 Assert.Equal((65d, 0.5), (loadedTemperatures.IdleTransferLine, loadedTemperatures.BakeOutTimeOut));
                 Assert.Equal((12000, (byte?)50), (loadedRotary.MovementOffset, loadedRotary.RunCurrent));
                 Assert.Equal(((byte)12, true), (overrides.LoopController.Comport, overrides.E7032.IsOverrideEnabled));

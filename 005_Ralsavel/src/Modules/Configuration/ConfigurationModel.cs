@@ -29,7 +29,8 @@ namespace Ralsavel.Modules.Configuration
         }
 
         /// <summary>
-        /// Copies every public property by name through reflection. Any exception stops the copy,
+        /// Copies every public property by name through reflection, reading each through
+        /// IConfigurationModel so any implementation can be copied. Any exception stops the copy,
         /// and the properties not yet copied keep their field defaults, because this constructor
         /// does not call SetDefaultValues.
         /// </summary>
@@ -38,9 +39,9 @@ namespace Ralsavel.Modules.Configuration
             try
             {
                 var properties = GetType().GetProperties();
-                var thisType = GetType();
+                var copyType = typeof(IConfigurationModel);
                 foreach (var pi in properties)
-                    pi.SetValue(this, thisType.GetProperty(pi.Name).GetValue(copy));
+                    pi.SetValue(this, copyType.GetProperty(pi.Name).GetValue(copy));
             }
             catch
             {
