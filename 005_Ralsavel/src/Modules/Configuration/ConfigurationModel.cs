@@ -30,11 +30,10 @@ namespace Ralsavel.Modules.Configuration
 
         /// <summary>
         /// Copies every public property by name through reflection, reading each through
-        /// IConfigurationModel so any implementation can be copied. Any exception stops the copy,
-        /// and the properties not yet copied keep their field defaults, because this constructor
-        /// does not call SetDefaultValues.
+        /// IConfigurationModel so any implementation can be copied. It starts from the default
+        /// values, so if any exception stops the copy, the properties not yet copied keep them.
         /// </summary>
-        internal ConfigurationModel(IConfigurationModel copy)
+        internal ConfigurationModel(IConfigurationModel copy) : this()
         {
             try
             {
