@@ -19,6 +19,7 @@ namespace Ralsavel.Models
 
         #region Private Fields
         private readonly Instrument _Instrument;
+        private readonly bool _IsCopy;
         #endregion Private Fields
 
         #region Ctor
@@ -34,11 +35,13 @@ namespace Ralsavel.Models
 
         /// <summary>
         /// Copy constructor for steps: shares the instrument, aggregator and safety subscriber, but
-        /// gets its own status publisher and timer.
+        /// gets its own status publisher and timer. A copy leaves the instrument to the core it was
+        /// made from when it is disposed.
         /// </summary>
         internal CoreBase(CoreBase core, IProcessStatusPublisher publisher) : base(publisher, 500)
         {
             _Instrument = core._Instrument;
+            _IsCopy = true;
             EventAggregator = core.EventAggregator;
             SafetyTrippedSubscriber = core.SafetyTrippedSubscriber;
         }
@@ -90,9 +93,10 @@ namespace Ralsavel.Models
             {
                 if (disposing)
                 {
-                    // Disposes the instrument it holds. Copies made with the copy constructor
-                    // share that instrument.
-                    _Instrument?.Dispose();
+                    // Disposes the instrument it holds, unless this is a copy made with the copy
+                    // constructor, which shares that instrument.
+                    if (!_IsCopy)
+                        _Instrument?.Dispose();
                 }
                 _Disposed = true;
             }
