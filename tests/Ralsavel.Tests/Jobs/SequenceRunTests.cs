@@ -142,6 +142,8 @@ namespace Ralsavel.Tests.Jobs
             var next = Queue(vm.Collection[1], method, E7032Positions.Pos4);
             Assert.Equal(SequenceStatus.Queued, bad.Status);
             var steps = RecordSteps(rig);
+            var sample = rig.Instrument.TemperatureZones.Sample;
+            sample.Controller.SetSetpoint(90);
 
             rig.Press("RUN");
 
@@ -150,7 +152,7 @@ namespace Ralsavel.Tests.Jobs
             Assert.Equal(SequenceStatus.Queued, next.Status);
             Assert.Empty(steps);
             Assert.False(vm.IsRunInProgress);
-            JobsFixture.Eventually(() => !rig.Board.LED(1));
+            JobsFixture.Eventually(() => !rig.Board.LED(1) && sample.Setpoint == -220, what: "idle setpoints");
         }
 
         [Fact]

@@ -112,9 +112,8 @@ namespace Ralsavel.Modules.Sequence.Process {
                     item.Error = ErrorDictionary.GetErrorMessage(ErrorDictionary.Keys.Err_NoMethodLoaded);
                     isCancelled = true;
                     CleanUp(isCancelled, item);
-                    CleanUp(isCancelled);
 
-                    return isCancelled;
+                    break;
                 }
 
                 // Both checks run before either acts, so with two bad fields only the amount error
@@ -147,8 +146,8 @@ namespace Ralsavel.Modules.Sequence.Process {
 
             CleanUp(isCancelled);
 
-            // Setpoints return to idle only when the loop ends normally; the early returns above
-            // skip this call.
+            // Setpoints return to idle once the loop ends; the returns before the run starts skip
+            // this call.
             _Core.IdleSetpoints();
 
             return isCancelled;
