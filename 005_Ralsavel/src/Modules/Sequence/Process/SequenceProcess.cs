@@ -94,13 +94,13 @@ namespace Ralsavel.Modules.Sequence.Process {
                 }
                 else
                 {
-                    // Any other status is unexpected here; the item is cancelled and the method
-                    // returns through CleanUp(item) alone.
+                    // Any other status is unexpected here; the item is cancelled and the run ends
+                    // through the run-level cleanup.
                     item.Error = ErrorDictionary.GetErrorMessage(ErrorDictionary.Keys.Err_ItemQueuedWithStatus);
                     isCancelled = true;
                     CleanUp(isCancelled, item);
 
-                    return isCancelled;
+                    break;
                 }
 
                 item.StartTime = DateTime.Now;
