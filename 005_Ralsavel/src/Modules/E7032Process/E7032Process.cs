@@ -52,9 +52,12 @@ namespace Ralsavel.Modules.E7032Process {
             if (!IsMethodValid(item))
                 isCancelled = true;
 
-            // Without communication this returns false, meaning not cancelled, so the caller
-            // treats the item as completed even though no step ran.
-            if (!_Core.IsTestMode && !_Core.IsCommunicating) return false;
+            // Without communication no step can run, so the item is cancelled with an error.
+            if (!_Core.IsTestMode && !_Core.IsCommunicating)
+            {
+                SetError(ErrorDictionary.GetErrorMessage(ErrorDictionary.Keys.err_7032_NotCommunicatingWith));
+                return true;
+            }
 
             // Throws if the method file cannot be loaded; the message is the file error reported
             // by MethodViewModel.
