@@ -63,7 +63,8 @@ namespace Ralsavel.Infrastructure.ViewModels
 
 		private void UnsubscribeFromEvents()
 		{
-			_TemperatureZoneViewModel.Cryofocuser.PropertyChanged -= Cryofocuser_PropertyChanged;
+			if (_TemperatureZoneViewModel != null)
+				_TemperatureZoneViewModel.Cryofocuser.PropertyChanged -= Cryofocuser_PropertyChanged;
 		}
 
 		/// <summary>
