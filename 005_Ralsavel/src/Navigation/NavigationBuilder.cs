@@ -63,7 +63,7 @@ namespace Ralsavel.Navigation
 
         protected override void BuildViewModelMap()
         {
-            _ViewModelMap = new ViewModelMap(_EventAggregator, _Instrument, _Core);
+            _ViewModelMap = new ViewModelMap(_EventAggregator, _Instrument, _Core, _ProcessMap);
         }
 
         /// <summary>

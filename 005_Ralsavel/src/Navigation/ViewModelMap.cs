@@ -22,12 +22,12 @@ namespace Ralsavel.Navigation
     /// </summary>
     internal sealed class ViewModelMap : ViewModelMapBase<Views>
     {
-        internal ViewModelMap(IEventAggregator eventAggregator, Instrument instrument, Core core)
+        /// <summary>
+        /// Pressurize and backflush view models take their process from the builder's process map,
+        /// so it must be built first.
+        /// </summary>
+        internal ViewModelMap(IEventAggregator eventAggregator, Instrument instrument, Core core, ProcessMap process)
         {
-            // Pressurize and backflush view models take their process from this map, so it must
-            // exist first.
-            var process = new ProcessMap(eventAggregator, core);
-
             AddMapItem(Views.Configuration, core.ConfigurationViewModel);
             // Override uses the shared settings singleton rather than a new instance.
             AddMapItem(Views.Override, OverrideSettings.Current);
