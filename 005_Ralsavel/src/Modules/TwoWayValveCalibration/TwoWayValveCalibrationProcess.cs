@@ -53,10 +53,9 @@ namespace Ralsavel.Modules.TwoWayValveCalibration
 
             _CollectionSynchronizationEnabled = true;
 
-            // The registration must run on the UI thread. Calling ActivityLog again inside
-            // re-enters the same lock on the calling thread, which the monitor allows, and the
-            // flag is already set.
-            Application.Current.Dispatcher.Invoke(new System.Action(() => BindingOperations.EnableCollectionSynchronization(ActivityLog, _CollectionLock)));
+            // The registration must run on the UI thread. It names the field, not ActivityLog, as
+            // the calling thread holds the lock while it waits here.
+            Application.Current.Dispatcher.Invoke(new System.Action(() => BindingOperations.EnableCollectionSynchronization(_ActivityLog, _CollectionLock)));
         }
 
 
