@@ -228,8 +228,9 @@ namespace Ralsavel.Modules.TwoWayValveCalibration
             else
             {
                 // All three start positions are done, which gives six moves per attempt; the
-                // average of every difference decides success in IsFinished.
-                _AverageVoltageDiff = _VoltageDiffs.Average();
+                // average size of every difference decides success in IsFinished, so an
+                // undershoot and an overshoot do not cancel.
+                _AverageVoltageDiff = _VoltageDiffs.Average(q => Math.Abs(q));
 
                 WriteToLogs("");
                 WriteToLogs("----------- Test#" + _Attempts + " Results -----------");
