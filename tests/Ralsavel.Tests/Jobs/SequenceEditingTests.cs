@@ -35,7 +35,7 @@ namespace Ralsavel.Tests.Jobs
             Assert.Equal(Enumerable.Range(1, 50).Select(i => i.ToString()), rows.Select(q => q.Name));
             Assert.All(rows, q => Assert.True(q.Status == SequenceStatus.Blank && q.IsEnabled && q.MethodName == string.Empty));
 
-            // Choosing a method queues the row; the dialog's cancel clears it back to Blank.
+            // Choosing a method queues the row; clearing it puts it back to Blank.
             var method = Path.Combine(Paths.Current.Methods, "A.7032.Method");
             rows[0].MethodName = method;
             Assert.Equal(SequenceStatus.Queued, rows[0].Status);

@@ -147,13 +147,13 @@ namespace Ralsavel.Modules.Sequence
             string fileName = string.Empty;
             string safeFilename = string.Empty;
 
-            // A cancelled dialog leaves both names empty, so the loop clears the method from the
-            // selected rows, which then fall back to Blank.
+            // A cancelled dialog leaves the selected rows and their methods as they were.
             if (openFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 fileName = openFileDialog.FileName;
                 safeFilename = openFileDialog.SafeFileName;
             }
+            else return;
 
             foreach (var item in SelectedItems)
             {
