@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Belrador.SL2.Controllers.TemperatureZones;
 using Belrador.SL2.Models;
 using Belrador.SLX.Events;
 using Xunit;
@@ -27,6 +28,15 @@ namespace Ralsavel.Tests.SL2
 
                 Assert.Equal(expectedPower, zone.HeaterPower);
             }
+        }
+
+        [Fact]
+        public void FullPower255_IsOnInEverySlot()
+        {
+            var table = new PWMLookUpTable();
+
+            for (var slot = 0; slot < 10; slot++)
+                Assert.True(table.GetNextPulse(255));
         }
 
         [Fact]

@@ -117,17 +117,17 @@ namespace Belrador.SL2.Controllers.TemperatureZones
             var pulsesByPower = new Dictionary<byte, bool[]>();
             var tierIndex = 0;
             var tierBreak = _TierBreaks[tierIndex];
-            // Fills powers 1 to 254. A power above a tier's upper value moves to the next tier.
-            // For example, 27 is above 26 and moves to tier 1, and 231 to 254 land in tier 9.
-            for (byte powerLevel = byte.MinValue + 1; powerLevel < byte.MaxValue; powerLevel++)
+            // Fills powers 1 to 255. A power above a tier's upper value moves to the next tier.
+            // For example, 27 is above 26 and moves to tier 1, and 231 to 255 land in tier 9.
+            for (int powerLevel = byte.MinValue + 1; powerLevel <= byte.MaxValue; powerLevel++)
             {
                 if (powerLevel > tierBreak)
                 {
                     tierBreak = _TierBreaks[++tierIndex];
                 }
 
-                this._TierLevelByPower.Add(powerLevel, tierIndex);
-                pulsesByPower.Add(powerLevel, _PulseTablesByTierLevel[tierIndex]);
+                this._TierLevelByPower.Add((byte)powerLevel, tierIndex);
+                pulsesByPower.Add((byte)powerLevel, _PulseTablesByTierLevel[tierIndex]);
             }
 
             return new ReadOnlyDictionary<byte, bool[]>(pulsesByPower);

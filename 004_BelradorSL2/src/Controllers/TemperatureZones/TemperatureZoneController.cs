@@ -110,8 +110,7 @@ namespace Belrador.SL2.Controllers.TemperatureZones
 
         internal bool GetNextPulse()
         {
-            // The table holds powers 1 to 254; 254 is already on in every slot, so 255 plays as 254.
-            return _PWMLookUpTable.GetNextPulse(Math.Min(_Zone.HeaterPower, (byte)254));
+            return _PWMLookUpTable.GetNextPulse(_Zone.HeaterPower);
         }
         #endregion
 
