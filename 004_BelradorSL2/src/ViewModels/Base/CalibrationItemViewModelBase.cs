@@ -25,8 +25,8 @@ namespace Belrador.SL2.ViewModels.Base
         private bool _Disposed;
 
         /// <summary>
-        /// The parameterless constructor leaves the dictionary null, so disposing such an instance
-        /// throws in UnsubscribeFromEvents.
+        /// The parameterless constructor leaves the dictionary null; disposing such an instance
+        /// only unsubscribes.
         /// </summary>
         public CalibrationItemViewModelBase() { }
 
@@ -148,7 +148,7 @@ namespace Belrador.SL2.ViewModels.Base
 
             // The dictionary is cleared after unsubscribing, so an event arriving meanwhile can
             // still update an item.
-            _Dictionary.Clear();
+            _Dictionary?.Clear();
         }
         #region Disposable Support Region
         // Disposable Support Structure
