@@ -242,7 +242,7 @@ namespace Belrador.SL2.ViewModels.Base
         {
             // Clearing first means any event that still arrives before unsubscription finds no
             // item and is ignored.
-            _Dictionary.Clear();
+            _Dictionary?.Clear();
 
             if (EventAggregator == null)
                 return;
