@@ -301,7 +301,7 @@ namespace Ralsavel.Modules.Pressurize
         {
             base.PropertyChanged -= new PropertyChangedEventHandler(PressurizeViewModel_PropertyChanged);
 
-            (EventAggregator?.GetEvent<IsBusyChangedEvent>()).Unsubscribe(OnIsBusyCallBack);
+            EventAggregator?.GetEvent<IsBusyChangedEvent>().Unsubscribe(OnIsBusyCallBack);
         }
 
         /// <summary>
