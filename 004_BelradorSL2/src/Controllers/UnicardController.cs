@@ -93,7 +93,7 @@ namespace Belrador.SL2.Controllers
             {
                 DebugLog.WriteToLog(this._LogDirectory,
                                     e,
-                                    $"Unicard{BoardNumber}");
+                                    $"Unicard{parameters.BoardNumber}");
             }
         }
 
@@ -125,7 +125,7 @@ namespace Belrador.SL2.Controllers
             {
                 DebugLog.WriteToLog(this._LogDirectory,
                                     e,
-                                    $"Unicard{BoardNumber}");
+                                    $"Unicard{boardNumber}");
             }
         }
         #endregion
