@@ -443,6 +443,9 @@ namespace Ralsavel.Modules.Diagnostics
                     TwoWayStepsPerFullRotation -= adjust;
                 }
             }
+
+            // The fifth pass's adjustment has no next pass to send it.
+            _Instrument.Instrument7032D.SetTwoWayStepsPerFullRevolution(TwoWayStepsPerFullRotation);
         }
 
         private bool StopStreamSelectCanExecute(object arg)
