@@ -129,5 +129,34 @@ namespace Ralsavel.Tests.IMS
             // No target voltage: nothing to move, reported as reached.
             Assert.True(valve.MoveThenPollForSuccess(TwoWayValvePositions.Unknown, 2.5));
         }
+
+        [Fact]
+        public void OneWay_MoveThenPoll_WaitsOutAndAcceptsTheLastAllowedMove()
+        {
+            var valve = (SixteenPortValveController)ValveControllerFactory.CreateOneWayValveController(StreamParameters(0.2));
+            var port2 = DefaultSixteenPortPositions.GetPosition(SixteenPortValvePositions.Two);
+
+            for (var attempt = 0; attempt < 4; attempt++)
+            {
+                Assert.False(valve.MoveThenPollForSuccess(port2, 4.84));
+                // A poll while the move runs waits, after the fourth move as well.
+                Assert.False(valve.MoveThenPollForSuccess(port2, 4.84));
+                System.Threading.Thread.Sleep(250);
+            }
+            Assert.True(valve.MoveThenPollForSuccess(port2, 4.55));
+        }
+
+        [Fact]
+        public void TwoWay_MoveThenPoll_AcceptsTheLastAllowedMove()
+        {
+            var valve = new TwoWayTenPortValveController(LoopParameters());
+
+            for (var attempt = 0; attempt < 4; attempt++)
+            {
+                Assert.False(valve.MoveThenPollForSuccess(TwoWayValvePositions.Off, 2.0));
+                System.Threading.Thread.Sleep(5);
+            }
+            Assert.True(valve.MoveThenPollForSuccess(TwoWayValvePositions.Off, 2.5));
+        }
     }
 }

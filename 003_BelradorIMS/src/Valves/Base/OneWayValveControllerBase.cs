@@ -65,14 +65,14 @@ namespace Belrador.IMS.Valves.Base
 		}
 
 		/// <summary>
-		/// Meant to be called repeatedly from a polling loop. Each call either throws at the limit,
-		/// waits out the cycle delay, reports success, or issues one relative move and restarts the
-		/// delay timer.
+		/// Meant to be called repeatedly from a polling loop. Each call either throws once the last
+		/// allowed move has had its delay and missed the target, waits out the cycle delay, reports
+		/// success, or issues one relative move and restarts the delay timer.
 		/// </summary>
 		public bool MoveThenPollForSuccess(IRotaryValvePosition targetPosition, double currentVoltage)
 		{
 			//each one of these conditions tells us this method is complete
-			if (AttemptCount >= ValveParameters.MaxAttemptsCount)
+			if (AttemptCount >= ValveParameters.MaxAttemptsCount && !IsCycling && !targetPosition.GetIsVoltageWithinWindow(currentVoltage))
 			{
 				//this is a failure state, need user intervention
 				byte attempt = AttemptCount;

@@ -276,7 +276,7 @@ namespace Belrador.IMS.Valves.Base
 		public bool MoveThenPollForSuccess(TwoWayValvePositions targetPosition, double currentVoltage)
 		{
 			//each one of these conditions tells us this method is complete
-			if (AttemptCount >= ValveParameters.MaxAttemptsCount)
+			if (AttemptCount >= ValveParameters.MaxAttemptsCount && !IsCycling && !GetIsAtPosition(targetPosition, currentVoltage))
 			{
 				//this is a failure state, need user intervention
 				byte attempt = AttemptCount;
