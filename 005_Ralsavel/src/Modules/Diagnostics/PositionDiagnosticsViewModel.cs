@@ -218,6 +218,8 @@ namespace Ralsavel.Modules.Diagnostics
                     Task.Delay(500).Wait();
                 }
             }
+
+            StopTestRotationCanExecute = false;
         }
 
         private void FullRotationStreamCommandExecute(object arg)
