@@ -41,7 +41,7 @@ namespace Belrador.SL2.Controllers
         private Dictionary<string, IComponentSetValue<bool>> _TwoPosValves;
         private Timer _Tmr;
         private readonly Unicard _Unicard;
-        private bool _Working;
+        private int _Working;
         private readonly SafetyTrips _SafetyTrips;
         private readonly bool _IsTestMode;
         private readonly string _LogDirectory;
@@ -912,13 +912,12 @@ namespace Belrador.SL2.Controllers
             var autoEvent = (AutoResetEvent)state;
             // A tick that fires while the previous cycle is still running is skipped, so serial
             // reads and writes do not overlap.
-            if (_Working)
+            if (Interlocked.Exchange(ref _Working, 1) == 1)
                 return;
-            _Working = true;
             // check and resolve any COMS issues
             Communicate();
             // _Working is reset only when Communicate returns normally.
-            _Working = false;
+            _Working = 0;
         }
         #endregion
 
