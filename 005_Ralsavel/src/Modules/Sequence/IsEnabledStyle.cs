@@ -21,7 +21,8 @@ namespace Ralsavel.Modules.Sequence
             if (sequenceItem == null)
                 return IsEnabled;
 
-            if (sequenceItem.Status == Belrador.Common.Modules.Sequence.Enums.SequenceStatus.Running)
+            if (sequenceItem.Status == Belrador.Common.Modules.Sequence.Enums.SequenceStatus.Running
+                || sequenceItem.Status == Belrador.Common.Modules.Sequence.Enums.SequenceStatus.SequenceItemRepeatRunning)
                 return IsRunning;
 
             if (sequenceItem.IsEnabled)
