@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace Belrador.IMS.Models
 {
@@ -262,9 +263,9 @@ namespace Belrador.IMS.Models
         #region Private Methods
 
         /// <summary>
-        /// Returns the value of the first line in the reply that contains "name:", with '?', '$'
-        /// and ';' stripped and the text trimmed; returns an empty string when the name is missing,
-        /// the value is empty, or splitting fails.
+        /// Returns the value of the first line in the reply that holds "name:" as a whole key (so
+        /// "TP:" is not read as "P:"), with '?', '$' and ';' stripped and the text trimmed; returns
+        /// an empty string when the name is missing, the value is empty, or splitting fails.
         /// </summary>
         private string EXM1Parse(string paramName, string message)
         {
@@ -291,11 +292,11 @@ namespace Belrador.IMS.Models
                     // All three branches run the same search, so "IH" is always found the same way
                     // whatever the reply holds.
                     if (paramName == "IH" && message.Contains("IH"))
-                        messageIndex = allMessages.Find(p => p.ToString().Contains(paramName + ":"));
+                        messageIndex = allMessages.Find(p => Regex.IsMatch(p, @"\b" + paramName + ":"));
                     else if (paramName == "IH" && message.Contains("HI"))
-                        messageIndex = allMessages.Find(p => p.ToString().Contains(paramName + ":"));
+                        messageIndex = allMessages.Find(p => Regex.IsMatch(p, @"\b" + paramName + ":"));
                     else
-                        messageIndex = allMessages.Find(p => p.ToString().Contains(paramName + ":"));
+                        messageIndex = allMessages.Find(p => Regex.IsMatch(p, @"\b" + paramName + ":"));
                     if (messageIndex == null)
                     {
                         result = string.Empty;

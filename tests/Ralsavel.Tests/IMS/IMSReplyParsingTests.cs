@@ -37,5 +37,15 @@ namespace Ralsavel.Tests.IMS
             Assert.True(model.IsMoving);
             Assert.True(model.I1);
         }
+
+        [Fact]
+        public void Process_TakesPositionFromThePLineNotFromAKeyEndingInP()
+        {
+            var model = new IMSModel();
+
+            model.Process("TP:7\r\nP:100\r\n");
+
+            Assert.Equal("100", model.P);
+        }
     }
 }
