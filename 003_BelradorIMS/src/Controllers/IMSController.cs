@@ -102,8 +102,8 @@ namespace Belrador.IMS.Controllers
 
             string strReturnValue = string.Empty;
 
-            // WriteCommand sets IsPolling back to true when it finishes, so polling is on again
-            // once this call returns.
+            // WriteCommand restores IsPolling when it finishes, so polling stays off while the
+            // reply arrives.
             WriteCommand(IMSCommands.PR, IMSCommands.AL);
 
             var sw = Stopwatch.StartNew();
@@ -204,12 +204,13 @@ namespace Belrador.IMS.Controllers
         #region COMMUNICATE / READ / WRITE
 
         /// <summary>
-        /// Drains and processes any pending reply before sending the next EX M1 query, so each call
-        /// handles the answer to the previous poll.
+        /// While polling, drains and processes any pending reply before sending the next EX M1
+        /// query, so each call handles the answer to the previous poll; with polling off the reply
+        /// is left for whoever turned it off.
         /// </summary>
         public void Communicate()
         {
-            if (_MForce.IsOpen && _MForce.BytesToRead > 0)
+            if (IsPolling && _MForce.IsOpen && _MForce.BytesToRead > 0)
                 _IMS.Process(_MForce.ReadExisting, false);
 
             if (_MForce.IsOpen)
@@ -226,12 +227,12 @@ namespace Belrador.IMS.Controllers
         }
 
         /// <summary>
-        /// Clears IsPolling while writing and always sets it to true afterwards, whatever its
-        /// earlier value, so a controller built with polling off starts polling after its first
-        /// command. The 25 ms pause spaces out consecutive commands.
+        /// Clears IsPolling while writing and restores its earlier value afterwards, so a
+        /// controller with polling off stays off. The 25 ms pause spaces out consecutive commands.
         /// </summary>
         public void WriteCommand(IMSCommands command, string value)
         {
+            var wasPolling = IsPolling;
             IsPolling = false;
 
             try
@@ -246,7 +247,7 @@ namespace Belrador.IMS.Controllers
 
             Thread.Sleep(25);
 
-            IsPolling = true;
+            IsPolling = wasPolling;
         }
 
         /// <summary>
@@ -254,6 +255,7 @@ namespace Belrador.IMS.Controllers
         /// </summary>
         public void WriteCommand(IMSCommands command, IMSCommands value)
         {
+            var wasPolling = IsPolling;
             IsPolling = false;
 
             try
@@ -268,7 +270,7 @@ namespace Belrador.IMS.Controllers
 
             Thread.Sleep(25);
 
-            IsPolling = true;
+            IsPolling = wasPolling;
         }
 
         /// <summary>

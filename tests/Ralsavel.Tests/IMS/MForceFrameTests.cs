@@ -1,3 +1,4 @@
+using Belrador.IMS.Controllers;
 using Belrador.IMS.Enums;
 using Belrador.IMS.Models;
 using Xunit;
@@ -23,6 +24,16 @@ namespace Ralsavel.Tests.IMS
         public void ConvertToBuffer_StopMovementIsTheSingleStopByte()
         {
             Assert.Equal(new byte[] { 0x05 }, new IMSModel().ConvertToBuffer(IMSCommands.StopMovement, "AL"));
+        }
+
+        [Fact]
+        public void WriteCommand_LeavesPollingOffWhenItWasOff()
+        {
+            var controller = new IMSController();
+
+            controller.WriteCommand(IMSCommands.PR, IMSCommands.AL);
+
+            Assert.False(controller.IsPolling);
         }
     }
 }
