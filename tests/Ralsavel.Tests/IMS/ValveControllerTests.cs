@@ -158,5 +158,18 @@ namespace Ralsavel.Tests.IMS
             }
             Assert.True(valve.MoveThenPollForSuccess(TwoWayValvePositions.Off, 2.5));
         }
+
+        [Fact]
+        public void TwoWay_UnsetBacklashOffsetTakesTheDefault()
+        {
+            var parameters = LoopParameters();
+            parameters.BackLashOffset = 0;
+            var valve = new TwoWayProbe(parameters);
+
+            Assert.False(valve.MoveThenPollForSuccess(TwoWayValvePositions.UpperVoltage, 2.5));
+            valve.Reset();
+
+            Assert.Equal(72938 + 18000, valve.Steps(2.0, 2.5));
+        }
     }
 }

@@ -42,9 +42,9 @@ namespace Belrador.IMS.Valves.Base
 
 		private void ValidateTwoWayValveParameters()
 		{
-			// A value of zero or less is first clamped to 1 by SetBackLashOffset, so this default
-			// never takes effect; a configured 0 ends up as 1.
-			if (BackLashOffset <= 0)
+			// Reads the configured value, since SetBackLashOffset has already clamped the
+			// controller's own offset to at least 1.
+			if (ValveParameters.BackLashOffset <= 0)
 				SetBackLashOffset(18000);
 		}
 
