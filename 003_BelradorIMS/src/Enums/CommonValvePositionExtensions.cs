@@ -177,13 +177,15 @@ namespace Belrador.IMS.Enums
         }
 
         /// <summary>
-        /// Zero and every half position map to Unknown even though SixteenPortValvePositions has a
-        /// Zero member, so a round trip from a sixteen-port Zero comes back as Unknown.
+        /// Every half position maps to Unknown, as sixteen-port valves have none; Zero maps to
+        /// Zero.
         /// </summary>
         public static SixteenPortValvePositions ConvertToSixteenPortPosition(this CommonValvePosition position)
         {
             switch (position)
             {
+                case CommonValvePosition.Zero:
+                    return SixteenPortValvePositions.Zero;
                 case CommonValvePosition.One:
                     return SixteenPortValvePositions.One;
                 case CommonValvePosition.Two:

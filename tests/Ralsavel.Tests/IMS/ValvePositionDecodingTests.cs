@@ -23,5 +23,12 @@ namespace Ralsavel.Tests.IMS
             Assert.Equal(expected, position.Position);
             Assert.Equal(isOff, position.IsOffPosition);
         }
+
+        [Fact]
+        public void SixteenPort_ZeroSurvivesTheRoundTripThroughTheCommonPosition()
+        {
+            Assert.Equal(SixteenPortValvePositions.Zero,
+                SixteenPortValvePositions.Zero.ConvertToCommonValvePosition().ConvertToSixteenPortPosition());
+        }
     }
 }
