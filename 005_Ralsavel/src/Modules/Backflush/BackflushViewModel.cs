@@ -207,8 +207,8 @@ namespace Ralsavel.Modules.Backflush
         private void UnsubscribeFromEvents()
         {
             PropertyChanged -= BackflushViewModel_PropertyChanged;
-            // ProcessElapsedTimeChangedEvent is subscribed above but not unsubscribed here.
             EventAggregator?.GetEvent<IsBusyChangedEvent>().Unsubscribe(OnIsBusyCallBack);
+            EventAggregator?.GetEvent<ProcessElapsedTimeChangedEvent>().Unsubscribe(OnProcessElapsedTimeCallBack);
         }
 
         /// <summary>
