@@ -37,7 +37,7 @@ namespace Belrador.Common.Modules.HideBehavior
         }
 
         /// <summary>
-        /// Null entries are kept in the list; subscribing skips them.
+        /// Null entries are kept in the list; subscribing and computing IsHidden skip them.
         /// </summary>
         internal AggregateHideBehaviorMonitor(string name, AggregateHideBehavior aggregateHideBehavior, IEnumerable<IHideBehaviorMonitor> hideBehaviorMonitors) : this(name, aggregateHideBehavior)
         {
@@ -121,14 +121,14 @@ namespace Belrador.Common.Modules.HideBehavior
                 // Default behaves the same as IfAnyTrueHide.
                 case AggregateHideBehavior.Default:
                 case AggregateHideBehavior.IfAnyTrueHide:
-                    // With no monitors, Any gives false, so the aggregate shows; a null child here
-                    // throws.
-                    IsHidden = _HideBehaviorMonitors.Any(q => q.IsHidden);
+                    // With no monitors, Any gives false, so the aggregate shows; null children are
+                    // skipped.
+                    IsHidden = _HideBehaviorMonitors.Any(q => q != null && q.IsHidden);
                     return;
 
                 case AggregateHideBehavior.IfAllTrueHide:
                     // With no monitors, All gives true, so an empty aggregate hides.
-                    IsHidden = _HideBehaviorMonitors.All(q => q.IsHidden);
+                    IsHidden = _HideBehaviorMonitors.All(q => q == null || q.IsHidden);
                     return;
 
                 default:
