@@ -42,8 +42,8 @@ namespace Belrador.Common.Modules.HideBehavior
         internal AggregateHideBehaviorMonitor(string name, AggregateHideBehavior aggregateHideBehavior, IEnumerable<IHideBehaviorMonitor> hideBehaviorMonitors) : this(name, aggregateHideBehavior)
         {
             _HideBehaviorMonitors.AddRange(hideBehaviorMonitors);
-            // IsHidden is not computed here, so it stays false until the first update.
             SubscribeToIsHiddenChanged();
+            UpdateIsHidden();
         }
 
         internal AggregateHideBehaviorMonitor(IEventAggregator eventAggregator, string name, AggregateHideBehavior aggregateHideBehavior, IEnumerable<IHideBehaviorMonitor> hideBehaviorMonitors) : this(name, aggregateHideBehavior, hideBehaviorMonitors)
