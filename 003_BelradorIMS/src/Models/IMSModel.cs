@@ -1020,10 +1020,10 @@ namespace Belrador.IMS.Models
                          ((char)checksum).ToString() + '\r'.ToString();
             }
 
-            // Trim removes the trailing carriage return, so the returned string ends with the
-            // checksum character; whoever sends it has to add the terminator. A checksum character
-            // is never whitespace because its high bit is set.
-            return result.Trim();
+            // Only the trailing carriage return is removed, so the returned string ends with the
+            // checksum character; whoever sends it has to add the terminator. A plain Trim would
+            // also strip a checksum of 0x85 or 0xA0, which .NET counts as whitespace.
+            return result.TrimEnd('\r');
         }
 
         /// <summary>

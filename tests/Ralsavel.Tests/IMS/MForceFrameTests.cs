@@ -27,6 +27,13 @@ namespace Ralsavel.Tests.IMS
         }
 
         [Fact]
+        public void Convert1_KeepsACheckCharacterThatReadsAsWhitespace()
+        {
+            // "MR 179" sums to 0x160, so its check character is U+00A0.
+            Assert.Equal("MR 179\u00A0", new IMSModel().Convert1(IMSCommands.MR, "179"));
+        }
+
+        [Fact]
         public void WriteCommand_LeavesPollingOffWhenItWasOff()
         {
             var controller = new IMSController();
