@@ -365,14 +365,19 @@ namespace Belrador.Common.Modules.Process
             _SubProcess.SetProcessStartTime(DateTime.Now);
             _SubProcess.SetIsBusy(true);
 
-            // No try/finally here, so if PerformProcess throws, the sub process stays busy and
-            // _SubProcess is not cleared.
-            ret = _SubProcess.PerformProcess(args);
+            // If PerformProcess throws, the sub process is still freed and cleared before the
+            // exception goes on to the caller.
+            try
+            {
+                ret = _SubProcess.PerformProcess(args);
+            }
+            finally
+            {
+                _SubProcess.SetIsBusy(false);
+                _SubProcess.SetProcessStartTime(null);
 
-            _SubProcess.SetIsBusy(false);
-            _SubProcess.SetProcessStartTime(null);
-
-            _SubProcess = null;
+                _SubProcess = null;
+            }
             return ret;
         }
 
