@@ -593,6 +593,8 @@ namespace Belrador.Common.Modules.Process
                 _IsBusyPub?.Dispose();
                 UnsubscribeFromGroupIsBusyViewModelPropertyChanged();
                 _GroupIsBusyViewModel?.Dispose();
+                if (_IsContinueEnabledViewModel != null) _IsContinueEnabledViewModel.PropertyChanged -= IsContinueEnabledViewModel_PropertyChanged;
+                _IsContinueEnabledViewModel?.Dispose();
 
                 UnsubscribeFromProcessCommands();
                 _ProcessCommands?.Dispose();
