@@ -52,8 +52,7 @@ namespace Belrador.Common.Modules.Sequence.Models
         }
 
         /// <summary>
-        /// TotalRunTime depends on both times but is refreshed only here, so setting StartTime
-        /// after EndTime leaves a bound TotalRunTime stale until EndTime changes again.
+        /// TotalRunTime depends on both times, so it is refreshed here and in OnStartTimeChanged.
         /// </summary>
         protected virtual void OnEndTimeChanged()
         {
@@ -149,6 +148,7 @@ namespace Belrador.Common.Modules.Sequence.Models
         protected virtual void OnStartTimeChanged()
         {
             RaisePropertyChanged(nameof(StartTimeString));
+            RaisePropertyChanged(nameof(TotalRunTime));
         }
 
         public virtual string StartTimeString
