@@ -231,7 +231,7 @@ namespace Belrador.Common.Modules.Process
 
         private void FileSelectExecute(object obj)
         {
-            OpenFileDialog x = new OpenFileDialog();
+            using OpenFileDialog x = new OpenFileDialog();
 
             x.DefaultExt = Extension;
             x.Filter = BuildFilter();
