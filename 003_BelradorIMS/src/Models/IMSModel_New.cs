@@ -310,8 +310,9 @@ namespace Belrador.IMS.Models
         public byte[] CommandBuffer(string command)
         {
             // Two extra bytes hold the checksum and the CR terminator.
+            command = command.Trim();
             var Buff = new byte[command.Length + 2];
-            var ASCIIBuff = System.Text.Encoding.ASCII.GetBytes(command.Trim());
+            var ASCIIBuff = System.Text.Encoding.ASCII.GetBytes(command);
             for (int i = 0; i < ASCIIBuff.Length; i++)
             {
                 Buff[i] = ASCIIBuff[i];

@@ -27,6 +27,12 @@ namespace Ralsavel.Tests.IMS
         }
 
         [Fact]
+        public void ConvertToBuffer_New_FramesAnEmptyValueWithoutAStrayByte()
+        {
+            Assert.Equal(new byte[] { 0x50, 0x52, 0xDE, 0x0D }, new IMSModel_New(InstrumentType.E7032D).ConvertToBuffer(IMSCommands.PR));
+        }
+
+        [Fact]
         public void Convert1_KeepsACheckCharacterThatReadsAsWhitespace()
         {
             // "MR 179" sums to 0x160, so its check character is U+00A0.
