@@ -20,9 +20,9 @@ namespace Belrador.ThirdParty.TelerikUI.Modules.SPR.Configuration
         }
 
         /// <summary>
-        /// Wired in XAML to RadGridViewModules, which is the grid this handler commits.
+        /// Commits any pending cell edit of the modules grid when the pointer leaves it.
         /// </summary>
-        private void RadGridViewSequence_MouseLeave(object sender, MouseEventArgs e)
+        private void RadGridViewModules_MouseLeave(object sender, MouseEventArgs e)
         {
             RadGridViewModules.CommitEdit();
         }
