@@ -80,9 +80,7 @@ namespace Belrador.SL2.ViewModels.Base
                 // Add property if it is a type of ICalibration
                 if (prop.PropertyType == typeof(ICalibration<TValue>))
                 {
-                    BindableCalibrationItem<TValue> Item = new BindableCalibrationItem<TValue>(EventAggregator, prop.Name);
-
-                    _Dictionary.Add(prop.Name, Item);
+                    _Dictionary.Add(prop.Name, new BindableCalibrationItem<TValue>(EventAggregator, prop.Name));
                 }
             }
         }
@@ -91,31 +89,31 @@ namespace Belrador.SL2.ViewModels.Base
         /// Virtual so a derived class can change how the generic event updates an item; the base
         /// applies the board filter and ignores unknown names.
         /// </summary>
-        protected virtual void OnChangeCallBack(TEventArgs obj)
+        protected virtual void OnChangeCallBack(TEventArgs e)
         {
-            if (_FilterByBoardNumber && _BoardNumber != obj.BoardNumber)
+            if (_FilterByBoardNumber && _BoardNumber != e.BoardNumber)
                 return;
 
-            if (_Dictionary.ContainsKey(obj.PropertyName))
-                _Dictionary[obj.PropertyName].Value = obj.Value;
+            if (_Dictionary.ContainsKey(e.PropertyName))
+                _Dictionary[e.PropertyName].Value = e.Value;
         }
 
-        private void OnGainChangeCallBack(GainEventArgs obj)
+        private void OnGainChangeCallBack(GainEventArgs e)
         {
-            if (_FilterByBoardNumber && _BoardNumber != obj.BoardNumber)
+            if (_FilterByBoardNumber && _BoardNumber != e.BoardNumber)
                 return;
 
-            if (_Dictionary.ContainsKey(obj.PropertyName))
-                _Dictionary[obj.PropertyName].Gain.SetValue(obj.Value);
+            if (_Dictionary.ContainsKey(e.PropertyName))
+                _Dictionary[e.PropertyName].Gain.SetValue(e.Value);
         }
 
-        private void OnZeroChangeCallBack(ZeroEventArgs obj)
+        private void OnZeroChangeCallBack(ZeroEventArgs e)
         {
-            if (_FilterByBoardNumber && _BoardNumber != obj.BoardNumber)
+            if (_FilterByBoardNumber && _BoardNumber != e.BoardNumber)
                 return;
 
-            if (_Dictionary.ContainsKey(obj.PropertyName))
-                _Dictionary[obj.PropertyName].Zero.SetValue(obj.Value);
+            if (_Dictionary.ContainsKey(e.PropertyName))
+                _Dictionary[e.PropertyName].Zero.SetValue(e.Value);
         }
 
         private void SubscribeToEvents()
@@ -130,13 +128,13 @@ namespace Belrador.SL2.ViewModels.Base
             GenerateDictionary();
         }
 
-        private void OnDisplayNameChangeCallBack(DisplayNameEventArgs obj)
+        private void OnDisplayNameChangeCallBack(DisplayNameEventArgs e)
         {
-            if (_FilterByBoardNumber && _BoardNumber != obj.BoardNumber)
+            if (_FilterByBoardNumber && _BoardNumber != e.BoardNumber)
                 return;
 
-            if (_Dictionary.ContainsKey(obj.PropertyName))
-                _Dictionary[obj.PropertyName].DisplayName.SetValue(obj.Value);
+            if (_Dictionary.ContainsKey(e.PropertyName))
+                _Dictionary[e.PropertyName].DisplayName.SetValue(e.Value);
         }
 
         private void UnsubscribeFromEvents()

@@ -125,12 +125,12 @@ namespace Belrador.SL2.ViewModels.Base
                 {
                     // The item is created before the duplicate check, so a duplicate name builds
                     // an item that is then discarded.
-                    TemperatureZoneItem Item = new TemperatureZoneItem(EventAggregator, prop.Name, 1);
+                    TemperatureZoneItem item = new TemperatureZoneItem(EventAggregator, prop.Name, 1);
 
                     // A name declared on more than one inherited interface keeps only its first
                     // item, so duplicates do not throw.
                     if (!_Dictionary.ContainsKey(prop.Name))
-                        _Dictionary.Add(prop.Name, Item);
+                        _Dictionary.Add(prop.Name, item);
                 }
             }
         }
@@ -207,13 +207,13 @@ namespace Belrador.SL2.ViewModels.Base
                 _Dictionary[e.PropertyName].Zero.SetValue(e.Value);
         }      
 
-        private void OnDisplayNameChangeCallBack(DisplayNameEventArgs obj)
+        private void OnDisplayNameChangeCallBack(DisplayNameEventArgs e)
         {
-            if (_FilterByBoardNumber && _BoardNumber != obj.BoardNumber)
+            if (_FilterByBoardNumber && _BoardNumber != e.BoardNumber)
                 return;
 
-            if (_Dictionary.ContainsKey(obj.PropertyName))
-                _Dictionary[obj.PropertyName].DisplayName.SetValue(obj.Value);
+            if (_Dictionary.ContainsKey(e.PropertyName))
+                _Dictionary[e.PropertyName].DisplayName.SetValue(e.Value);
         }
 
         private void SubscribeToEvents()
