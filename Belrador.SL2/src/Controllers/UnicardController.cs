@@ -217,12 +217,12 @@ namespace Belrador.SL2.Controllers
             }
             private set
             {
-                var val = value;
+                var isCommunicating = value;
                 // The setter forces true in test mode, so a lost link never reaches subscribers
                 // there.
-                if(_IsTestMode) val = true;
+                if(_IsTestMode) isCommunicating = true;
                 // CommunicationChanged is raised only when the stored value actually changes.
-                if (_Communication.SetValue(val))
+                if (_Communication.SetValue(isCommunicating))
                     RaiseCommunicationChanged();
             }
         }
@@ -562,17 +562,17 @@ namespace Belrador.SL2.Controllers
         {
             // The value is clamped to the range 2 to 100. For example, 0 becomes 2 and 250 becomes
             // 100.
-            var val = value;
-            if (val < COMS_FAILED_THRESHOLD)
-                val = COMS_FAILED_THRESHOLD;
+            var threshold = value;
+            if (threshold < COMS_FAILED_THRESHOLD)
+                threshold = COMS_FAILED_THRESHOLD;
 
             const int MaximumThreshold = 100;
-            if (val > MaximumThreshold)
-                val = MaximumThreshold;
+            if (threshold > MaximumThreshold)
+                threshold = MaximumThreshold;
 
             // GetIsCommunicating compares the consecutive-failure count against this threshold.
             // With a threshold of 2, the third missed read in a row reports lost communication.
-            _Unicard.CommFailCountThreshold = val;
+            _Unicard.CommFailCountThreshold = threshold;
         }
 
         /// <summary>
