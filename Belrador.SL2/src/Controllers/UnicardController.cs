@@ -909,7 +909,6 @@ namespace Belrador.SL2.Controllers
         /// </summary>
         private void MainRunTime(object state)
         {
-            var autoEvent = (AutoResetEvent)state;
             // A tick that fires while the previous cycle is still running is skipped, so serial
             // reads and writes do not overlap.
             if (Interlocked.Exchange(ref _Working, 1) == 1)
