@@ -667,7 +667,7 @@ namespace Belrador.SL2.Controllers
         /// Lost communication counts as "dropped" after more than 10 failed reads in a row. At the
         /// 400 ms timer period that is about 4.4 s without data.
         /// </summary>
-        private bool _CommsDropped => this._ComsFailedCount > 10;
+        private bool CommsDropped => this._ComsFailedCount > 10;
 
         /// <summary>
         /// Processes the data read from the Unicard.
@@ -686,7 +686,7 @@ namespace Belrador.SL2.Controllers
 
             // A reconnect is tried only once communication has dropped, and at most once per
             // back-off period.
-            if (!this._CommsDropped) return;
+            if (!CommsDropped) return;
             if (CanRetryConnection())
                 _RS232.RetryConnection();
         }
