@@ -157,9 +157,9 @@ namespace Belrador.SL2.Controllers
         /// Enables or Disables use of Virtual Analog Components.
         /// </summary>
         /// <param name="value"></param>
-        protected void SetIsVitualComponentsEnabled(bool value)
+        protected void SetIsVirtualComponentsEnabled(bool value)
         {
-            _Unicard.SetIsVitualComponentsEnabled(value);
+            _Unicard.SetIsVirtualComponentsEnabled(value);
         }
 
         /// <summary>

@@ -122,7 +122,7 @@ namespace Belrador.SL2.Lib
         /// <summary>
         /// Lets the analog outputs act as on/off virtual valves.
         /// </summary>
-        public void SetIsVitualComponentsEnabled(bool value)
+        public void SetIsVirtualComponentsEnabled(bool value)
         {
             foreach (var analogOut in _AnalogOuts)
                 analogOut.IsVirtualComponentEnabled = value;

@@ -16,7 +16,7 @@ namespace Belrador.SL2.Models
         }
 
         /// <summary>
-        /// Set by Unicard.SetIsVitualComponentsEnabled; while false the on/off face changes nothing.
+        /// Set by Unicard.SetIsVirtualComponentsEnabled; while false the on/off face changes nothing.
         /// </summary>
         internal bool IsVirtualComponentEnabled { get; set; }
 
