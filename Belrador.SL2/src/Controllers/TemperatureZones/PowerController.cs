@@ -97,24 +97,22 @@ namespace Belrador.SL2.Controllers.TemperatureZones
         #endregion
 
         #region Private Methods
-        private bool GetIsHeaterCooling(Queue<double> value)
+        private bool GetIsHeaterCooling(Queue<double> readings)
         {
             var count = 0;
-            foreach (var x in value)
-                if (x > _Controller.Setpoint + 10) count++;
+            foreach (var reading in readings)
+                if (reading > _Controller.Setpoint + 10) count++;
             // For example, 6 of 8 readings more than 10 above setpoint gives 0.75, which counts as
             // cooling.
-            var result = (double)count / value.Count();
-            return result >= .75;
+            return (double)count / readings.Count() >= .75;
         }
 
-        private bool GetIsHeaterOn(Queue<double> value)
+        private bool GetIsHeaterOn(Queue<double> readings)
         {
             var count = 0;
-            foreach (var x in value)
-                if (x < _Controller.Setpoint - 10) count++;
-            var result = (double)count / value.Count();
-            return result >= .75;
+            foreach (var reading in readings)
+                if (reading < _Controller.Setpoint - 10) count++;
+            return (double)count / readings.Count() >= .75;
         }
 
         private bool GetIsOscillating()
