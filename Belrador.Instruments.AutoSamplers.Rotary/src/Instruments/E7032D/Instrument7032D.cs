@@ -153,7 +153,7 @@ namespace Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7032D
         public LoopValvePositions GetLoopValvePosition()
         {
             if (_TwoWayValve != null)
-                return (LoopValvePositions)(int)_TwoWayValve.GetPosition(VoltageSensors.Loop.Value);
+                return (LoopValvePositions)_TwoWayValve.GetPosition(VoltageSensors.Loop.Value);
 
             if (_TwoWayValveType != ValveControllerType.MX)
                 return LoopValvePositions.ERROR;
@@ -165,7 +165,7 @@ namespace Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7032D
         }
 
         public double? GetTwoWayTargetVoltage(LoopValvePositions position) =>
-            _TwoWayValve?.GetTargetVoltage((TwoWayValvePositions)(int)position);
+            _TwoWayValve?.GetTargetVoltage((TwoWayValvePositions)position);
 
         /// <summary>
         /// One poll of a loop valve move: true once the valve is there, false while it moves; it
@@ -175,7 +175,7 @@ namespace Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7032D
         public bool SetTwoWayPositionAndGetSuccess(LoopValvePositions position)
         {
             if (_TwoWayValve != null)
-                return _TwoWayValve.MoveThenPollForSuccess((TwoWayValvePositions)(int)position, VoltageSensors.Loop.Value);
+                return _TwoWayValve.MoveThenPollForSuccess((TwoWayValvePositions)position, VoltageSensors.Loop.Value);
 
             if (_TwoWayValveType == ValveControllerType.MX)
             {
