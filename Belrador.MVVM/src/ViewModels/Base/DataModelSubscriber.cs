@@ -52,7 +52,7 @@ namespace Belrador.MVVM.ViewModels.Base
         /// </summary>
         protected override void OnChangeCallBack(TEventArgs e)
         {
-            TModel model = e.Sender as TModel ?? (object)e.Value as TModel;
+            TModel model = e.Sender as TModel ?? e.Value as TModel;
             if (model == null)
                 return;
 
