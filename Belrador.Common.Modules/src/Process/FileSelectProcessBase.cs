@@ -101,9 +101,9 @@ namespace Belrador.Common.Modules.Process
 
                 // Only the folder prefix is stripped for display, e.g. "C:\Data\" plus
                 // "C:\Data\a.csv" shows "Loaded File: a.csv". The match is case-sensitive.
-                String x = String.IsNullOrEmpty(DefaultFolderPath) ? SelectedFile : SelectedFile.Replace(DefaultFolderPath, "");
+                String displayedPath = String.IsNullOrEmpty(DefaultFolderPath) ? SelectedFile : SelectedFile.Replace(DefaultFolderPath, "");
 
-                return String.Format("Loaded File: {0}", x);
+                return String.Format("Loaded File: {0}", displayedPath);
             }
         }
 
@@ -176,11 +176,11 @@ namespace Belrador.Common.Modules.Process
 
             int i = 0;
 
-            foreach (KeyValuePair<String, String> x in _Extensions)
+            foreach (KeyValuePair<String, String> entry in _Extensions)
             {
                 i++;
 
-                if (x.Key.Equals(extension.ToUpper()))
+                if (entry.Key.Equals(extension.ToUpper()))
                 {
                     break;
                 }
@@ -200,25 +200,25 @@ namespace Belrador.Common.Modules.Process
 
         private String BuildFilter()
         {
-            List<String> x = new List<string>();
+            List<String> filters = new List<string>();
 
-            String y = String.Empty;
+            String filter = String.Empty;
 
-            foreach (KeyValuePair<String, String> z in _Extensions)
+            foreach (KeyValuePair<String, String> entry in _Extensions)
             {
                 // The key fills both the pattern and the label, e.g. "CSV files (*.CSV)|*.CSV".
                 // Entries are joined with "|" and "All files" always comes last.
-                x.Add(string.Format("{1} files (*.{0})|*.{0}", z.Key, z.Value));
+                filters.Add(string.Format("{1} files (*.{0})|*.{0}", entry.Key, entry.Value));
             }
 
-            foreach (String b in x)
+            foreach (String item in filters)
             {
-                y += String.Format("{0}|", b);
+                filter += String.Format("{0}|", item);
             }
 
-            y += "All files (*.*)|*.*";
+            filter += "All files (*.*)|*.*";
 
-            return y;
+            return filter;
         }
 
         private bool FileSelectCanExecute(object arg)
@@ -231,21 +231,21 @@ namespace Belrador.Common.Modules.Process
 
         private void FileSelectExecute(object obj)
         {
-            using OpenFileDialog x = new OpenFileDialog();
+            using OpenFileDialog dialog = new OpenFileDialog();
 
-            x.DefaultExt = Extension;
-            x.Filter = BuildFilter();
-            x.FilterIndex = _FilterIndex;
-            x.InitialDirectory = DefaultFolderPath;
+            dialog.DefaultExt = Extension;
+            dialog.Filter = BuildFilter();
+            dialog.FilterIndex = _FilterIndex;
+            dialog.InitialDirectory = DefaultFolderPath;
 
             // Cancelling clears the selection and publishes an empty path, unlike a failed pick,
             // which keeps the old value.
-            if (x.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 // The extension is set before SelectedFile, so subscribers notified by the path
                 // change already see the matching extension.
-                GetSelectedFileExtFromDialogFileName(x.FileName);
-                SelectedFile = x.FileName;
+                GetSelectedFileExtFromDialogFileName(dialog.FileName);
+                SelectedFile = dialog.FileName;
             }
             else
             {
@@ -258,21 +258,21 @@ namespace Belrador.Common.Modules.Process
             if (String.IsNullOrWhiteSpace(fileName)) return false;
 
             string ext = String.Empty;
-            string[] x = fileName.Split('.');
-            int c = x.Length;
-            if (!(c > 0)) return false;
+            string[] parts = fileName.Split('.');
+            int count = parts.Length;
+            if (!(count > 0)) return false;
 
 
-            bool z = false;
-            foreach (var df in this._Extensions)
+            bool hasDottedExtension = false;
+            foreach (var entry in this._Extensions)
             {
                 // If any registered extension has a dot, the last two segments are taken as the
                 // extension, e.g. "a.tar.gz" gives "tar.gz".
-                if (df.Value.Contains('.')) z = true;
+                if (entry.Value.Contains('.')) hasDottedExtension = true;
             }
 
-            ext = x[c - 1];
-            if (z && c > 1) ext = x[c - 2] + '.' + ext;
+            ext = parts[count - 1];
+            if (hasDottedExtension && count > 1) ext = parts[count - 2] + '.' + ext;
 
 
             if (String.IsNullOrWhiteSpace(ext)) return false;
