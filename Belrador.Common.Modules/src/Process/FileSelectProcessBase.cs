@@ -51,7 +51,7 @@ namespace Belrador.Common.Modules.Process
             _FileNamePub = new FileNamePub(EventAggregator, Name, ProcessGroup);
             // Busy state filtered to this process. Its changes re-query whether FileSelectCommand
             // can run.
-            _IsBusyViewModel = new IsBusyViewModel(eventAggregator, Name, true); ;
+            _IsBusyViewModel = new IsBusyViewModel(eventAggregator, Name, true);
             _IsBusyViewModel.PropertyChanged += IsBusyViewModel_PropertyChanged;
             FileSelectCommand = new BelradorCommand(FileSelectExecute, FileSelectCanExecute);
         }
@@ -65,7 +65,7 @@ namespace Belrador.Common.Modules.Process
             DefaultFolderPath = folderPath;
             _FileSelectedPub = new FileSelectedPub(EventAggregator, name, processGroup);
             _FileNamePub = new FileNamePub(EventAggregator, name, processGroup);
-            _IsBusyViewModel = new IsBusyViewModel(eventAggregator, name, true); ;
+            _IsBusyViewModel = new IsBusyViewModel(eventAggregator, name, true);
             _IsBusyViewModel.PropertyChanged += IsBusyViewModel_PropertyChanged;
             FileSelectCommand = new BelradorCommand(FileSelectExecute, FileSelectCanExecute);
         }
