@@ -65,9 +65,8 @@ namespace Belrador.Common.Modules.Process
             // the part of FullName before the first comma.
             var myType = this.GetType();
             Name = myType.Name;
-            String[] x = myType.Assembly.FullName.Split(',');
-            String group = x[0];
-            ProcessGroup = group;
+            String[] assemblyNameParts = myType.Assembly.FullName.Split(',');
+            ProcessGroup = assemblyNameParts[0];
             ProcessStatusPublisher = new ProcessStatusPublisher(EventAggregator, Name, ProcessGroup);
             Initialize();
         }
