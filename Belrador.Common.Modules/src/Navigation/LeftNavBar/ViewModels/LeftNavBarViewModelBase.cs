@@ -105,13 +105,13 @@ namespace Belrador.Common.Modules.Navigation.LeftNavBar.ViewModels
 
             // Buttons sharing a GroupId form one group, for example three buttons with GroupId 2
             // each receive the same group of three.
-            var groupId = btnList.GroupBy(q => q.GroupId);
+            var groups = btnList.GroupBy(q => q.GroupId);
 
-            foreach (var g in groupId)
+            foreach (var group in groups)
             {
-                foreach (var item in g)
+                foreach (var item in group)
                 {
-                    item.SetButtonGroup(g);
+                    item.SetButtonGroup(group);
                 }
             }
         }
