@@ -37,9 +37,9 @@ namespace Belrador.Common.Modules.Navigation.LeftNavBar.StyleSelector
         {
             try
             {
-                if (!(item is ILeftNavBarItem parameters)) throw new ArgumentNullException("Item must be of type ILeftNavBarItem");
+                if (!(item is ILeftNavBarItem leftNavBarItem)) throw new ArgumentNullException("Item must be of type ILeftNavBarItem");
 
-                switch (parameters.LeftNavItemType)
+                switch (leftNavBarItem.LeftNavItemType)
                 {
                     case LeftNavItemType.SingleLineCommand:
                         return SingleLineCommand;
