@@ -78,19 +78,18 @@ namespace Belrador.Common.Modules.Logging
         {
             // Time uses local time and the current culture's format; the trailing empty string
             // separates entries in the file.
-            var logMessage = new List<string>
+            return new List<string>
             {
                 $"Logged at {System.DateTime.Now.ToString()}",
                 $"Error Message: {ex.Message}",
                 $"Stack Trace: {ex.StackTrace}",
                 ""
             };
-            return logMessage;
         }
 
         private static List<string> GenerateExceptionLogEntry(string errorMessage, Exception ex)
         {
-            var logMessage = new List<string>
+            return new List<string>
             {
                 $"Logged at {System.DateTime.Now.ToString()}",
                 $"Error Message: {errorMessage}",
@@ -98,7 +97,6 @@ namespace Belrador.Common.Modules.Logging
                 $"Stack Trace: {ex.StackTrace}",
                 ""
             };
-            return logMessage;
         }
 
         private static List<string> GenerateExceptionLogEntry(IEnumerable<string> linesToWrite, Exception ex)
@@ -130,13 +128,12 @@ namespace Belrador.Common.Modules.Logging
 
         private static List<string> GenerateExceptionLogEntry(string errorMessage)
         {
-            var logMessage = new List<string>
+            return new List<string>
             {
                 $"Logged at {System.DateTime.Now.ToString()}",
                 $"Error Message: {errorMessage}",
                 ""
             };
-            return logMessage;
         }
     }
 }
