@@ -60,8 +60,7 @@ namespace Belrador.Common.Modules.Navigation.LeftNavBar.ViewModels
             {
                 // Every parameters object must also implement ILeftNavBarItemFactory; otherwise
                 // the as-cast yields null and the call throws NullReferenceException.
-                var item = (parameters as ILeftNavBarItemFactory).CreateLeftNavBarItem(EventAggregator);
-                buttonList.Add(item);
+                buttonList.Add((parameters as ILeftNavBarItemFactory).CreateLeftNavBarItem(EventAggregator));
             });
 
             // Entries are kept in Index order, whatever order the parameters arrived in. OrderBy
