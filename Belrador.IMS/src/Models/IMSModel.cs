@@ -993,7 +993,7 @@ namespace Belrador.IMS.Models
         /// checksum and a carriage return. UseChecksum is not read; a checksum is always appended
         /// except for StopMovement.
         /// </summary>
-        public string Convert1(IMSCommands Command, string Value = "", bool UseChecksum = true)
+        public string ConvertToString(IMSCommands Command, string Value = "", bool UseChecksum = true)
         {
             int checksum;
             string result = "";
@@ -1027,8 +1027,8 @@ namespace Belrador.IMS.Models
         }
 
         /// <summary>
-        /// Byte form of Convert1 for writing straight to the port; unlike Convert1 it keeps the
-        /// carriage return. UseChecksum and appendCarriageReturn are not read here either.
+        /// Byte form of ConvertToString for writing straight to the port; unlike ConvertToString it
+        /// keeps the carriage return. UseChecksum and appendCarriageReturn are not read here either.
         /// </summary>
         public byte[] ConvertToBuffer(IMSCommands Command, string Value = "", bool UseChecksum = true, bool appendCarriageReturn = true)
         {

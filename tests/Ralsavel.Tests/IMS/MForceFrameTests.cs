@@ -33,10 +33,10 @@ namespace Ralsavel.Tests.IMS
         }
 
         [Fact]
-        public void Convert1_KeepsACheckCharacterThatReadsAsWhitespace()
+        public void ConvertToString_KeepsACheckCharacterThatReadsAsWhitespace()
         {
             // "MR 179" sums to 0x160, so its check character is U+00A0.
-            Assert.Equal("MR 179\u00A0", new IMSModel().Convert1(IMSCommands.MR, "179"));
+            Assert.Equal("MR 179\u00A0", new IMSModel().ConvertToString(IMSCommands.MR, "179"));
         }
 
         [Fact]
