@@ -281,23 +281,23 @@ namespace Belrador.IMS.Models
             else
             {
                 List<string> allMessages = new List<string>();
-                string messageIndex = null;
+                string paramLine = null;
                 string[] messageParams = null;
                 string lastValue = null;
                 try
                 {
                     // Replies can carry several parameters on lines separated by carriage returns;
                     // each line is searched on its own.
-                    allMessages = message.Split('\r').ToList().ToList();
+                    allMessages = message.Split('\r').ToList();
                     // All three branches run the same search, so "IH" is always found the same way
                     // whatever the reply holds.
                     if (paramName == "IH" && message.Contains("IH"))
-                        messageIndex = allMessages.Find(p => Regex.IsMatch(p, @"\b" + paramName + ":"));
+                        paramLine = allMessages.Find(p => Regex.IsMatch(p, @"\b" + paramName + ":"));
                     else if (paramName == "IH" && message.Contains("HI"))
-                        messageIndex = allMessages.Find(p => Regex.IsMatch(p, @"\b" + paramName + ":"));
+                        paramLine = allMessages.Find(p => Regex.IsMatch(p, @"\b" + paramName + ":"));
                     else
-                        messageIndex = allMessages.Find(p => Regex.IsMatch(p, @"\b" + paramName + ":"));
-                    if (messageIndex == null)
+                        paramLine = allMessages.Find(p => Regex.IsMatch(p, @"\b" + paramName + ":"));
+                    if (paramLine == null)
                     {
                         result = string.Empty;
                     }
@@ -305,7 +305,7 @@ namespace Belrador.IMS.Models
                     {
                         // Only the part after the first colon is used; anything after a second
                         // colon is dropped.
-                        messageParams = messageIndex.Split(':');
+                        messageParams = paramLine.Split(':');
                         // A key with nothing after the colon is counted as noise and read as no
                         // value.
                         if (string.IsNullOrEmpty(messageParams[1])) // noise
@@ -328,10 +328,7 @@ namespace Belrador.IMS.Models
                             }
                             else
                             {
-                                var v1 = lastToken.Replace("?", "");
-                                var v2 = v1.Replace("$", "");
-                                var v3 = v2.Replace(";", "");
-                                lastValue = v3.Substring(0, v3.Length);
+                                lastValue = lastToken.Replace("?", "").Replace("$", "").Replace(";", "");
                                 result = lastValue.Trim();
                             }
                         }
@@ -1141,7 +1138,7 @@ namespace Belrador.IMS.Models
             {
                 if (obj is string)
                 {
-                    double d; var result = Double.TryParse(obj.ToString(), out d); return result;
+                    return Double.TryParse(obj.ToString(), out _);
                 }
 
                 // Reached only by non-string types not listed above; a parse failure there is
