@@ -100,8 +100,6 @@ namespace Belrador.IMS.Controllers
             if (IsPolling)
                 throw new Exception("Controller is Polling.");
 
-            string strReturnValue = string.Empty;
-
             // WriteCommand restores IsPolling when it finishes, so polling stays off while the
             // reply arrives.
             WriteCommand(IMSCommands.PR, IMSCommands.AL);
@@ -117,9 +115,7 @@ namespace Belrador.IMS.Controllers
                 Thread.Sleep(50);
             } while (sw.ElapsedMilliseconds < 1000);
 
-            strReturnValue = _MForce.ReadExisting;
-
-            return strReturnValue;
+            return _MForce.ReadExisting;
         }
 
         private void MForce_IsCommunicatingChanged(object sender, bool e)
@@ -290,9 +286,7 @@ namespace Belrador.IMS.Controllers
             {
                 if (_MForce.BytesToRead >= 1)
                 {
-                    string readStr = null;
-
-                    readStr = _MForce.ReadExisting;
+                    string readStr = _MForce.ReadExisting;
 
                     if (readStr.StartsWith("EX M1"))
                     {
