@@ -198,7 +198,7 @@ namespace Belrador.IMS.Models
         /// </summary>
         public bool Process(string message) 
         {
-            var MI = "";
+            var cleanMessage = "";
             foreach (char ch in message)
             {
                 switch (Convert.ToByte(ch))
@@ -209,12 +209,12 @@ namespace Belrador.IMS.Models
                     case 32: // space
                         break;
                     default:
-                        MI += ch.ToString();
+                        cleanMessage += ch.ToString();
                         break;
                 }
             }
 
-            EXM1Parse(MI.Split('\n', '>'));
+            EXM1Parse(cleanMessage.Split('\n', '>'));
 
             return true;
         }
@@ -223,13 +223,13 @@ namespace Belrador.IMS.Models
         /// Prism's SetProperty raises PropertyChanged only when the new value differs, so repeating
         /// a status causes no notification.
         /// </summary>
-        private void EXM1Parse(string[] message)
+        private void EXM1Parse(string[] fragments)
         {
             string mCmd = "", mVal = "";
-            foreach (string strA in message)
+            foreach (string fragment in fragments)
             {
-                mCmd = CmdParse(strA);
-                mVal = ValueParse(strA);
+                mCmd = CmdParse(fragment);
+                mVal = ValueParse(fragment);
                 if (_NumericPattern.IsMatch(mVal))
                 {
                     switch (mCmd)
@@ -259,12 +259,12 @@ namespace Belrador.IMS.Models
                         case "ST": IsStalled = mVal.Equals("0") ? false : true; break;
                         // Numeric values under unknown names, such as a bare "123", are recorded
                         // as bad.
-                        default: BadMessages.Add(strA); break;
+                        default: BadMessages.Add(fragment); break;
                     }
                 }
                 else if (mCmd != "EXM1" && mCmd != "")
                 {
-                    BadMessages.Add(strA);
+                    BadMessages.Add(fragment);
                 }
             }
         }
@@ -342,9 +342,7 @@ namespace Belrador.IMS.Models
             // When the low byte is 0, this gives 0x100. The OR makes 0x180, and the byte cast in
             // CommandBuffer keeps 0x80.
             var cs_twos = (Sum & 0xFF ^ 0xFF) + 1;
-            var cs_retval = cs_twos | 0x80;
-
-            return cs_retval;
+            return cs_twos | 0x80;
         }
     }
 }
