@@ -36,7 +36,7 @@ namespace Belrador.IMS.RotaryValvePositions.EightPort
         /// </summary>
         internal static Collection<EightPortPosition> CreateDefaultCollection()
         {
-            Collection<EightPortPosition> collection = new Collection<EightPortPosition>
+            return new Collection<EightPortPosition>
             {
                 CreateDefault(EightPortValvePositions.Zero),
                 CreateDefault(EightPortValvePositions.One),
@@ -55,8 +55,6 @@ namespace Belrador.IMS.RotaryValvePositions.EightPort
                 CreateDefault(EightPortValvePositions.SevenDotFive),
                 CreateDefault(EightPortValvePositions.Eight)
             };
-
-            return collection;
         }
 
         /// <summary>
@@ -65,8 +63,7 @@ namespace Belrador.IMS.RotaryValvePositions.EightPort
         /// </summary>
         internal static EightPortPosition CreateUnknownPosition()
         {
-            var position = CreateDefault(EightPortValvePositions.Unknown);
-            return position;
+            return CreateDefault(EightPortValvePositions.Unknown);
         }
     }
 }

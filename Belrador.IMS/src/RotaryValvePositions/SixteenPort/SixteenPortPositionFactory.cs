@@ -36,8 +36,7 @@ namespace Belrador.IMS.RotaryValvePositions.SixteenPort
 
         internal static SixteenPortPosition CreateUnknownPosition()
         {
-            var position = CreateDefault(SixteenPortValvePositions.Unknown);
-            return position;
+            return CreateDefault(SixteenPortValvePositions.Unknown);
         }
 
         /// <summary>
