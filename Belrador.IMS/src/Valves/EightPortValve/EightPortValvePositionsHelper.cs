@@ -110,9 +110,9 @@ namespace Belrador.IMS.Valves.EightPortValve
 		{
 			if (position == EightPortValvePositions.Unknown)
 				return false;
-			double minVolatage = GetMinVoltageWindow(position);
+			double minVoltage = GetMinVoltageWindow(position);
 			double maxVoltage = GetMaxVoltageWindow(position);
-			if (minVolatage > maxVoltage)
+			if (minVoltage > maxVoltage)
 				return true;
 			return false;
 		}
