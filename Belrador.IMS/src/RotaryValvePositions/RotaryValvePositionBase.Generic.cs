@@ -28,7 +28,7 @@ namespace Belrador.IMS.RotaryValvePositions
 			if (Position.Equals(other.Position))
 				return true;
 
-			if (((IEquatable<IRotaryValvePosition>)this).Equals((IRotaryValvePosition)other))
+			if (((IEquatable<IRotaryValvePosition>)this).Equals(other))
 				return true;
 
 			return false;

@@ -264,8 +264,7 @@ namespace Belrador.IMS.Valves.Base
 
 		public string GetPositionName(double voltage)
 		{
-			var position = GetPosition(voltage);
-			return GetPositionName(position);
+			return GetPositionName(GetPosition(voltage));
 		}
 
 		public bool GetIsAtPosition(TwoWayValvePositions position, double voltage)
