@@ -1,3 +1,4 @@
+using Belrador.IMS.Constants;
 using Belrador.IMS.Controllers;
 using Belrador.IMS.Valves.EightPortValve;
 using Belrador.IMS.Valves.SixteenPortValve;
@@ -22,10 +23,10 @@ namespace Belrador.IMS.Valves
         public static ValveParametersModelBase Create(
             ValveControllerType valveControllerType,
             IMSController controller,
-            byte maxAttempts = 4,
-            double attemptDelaySecs = 5,
-            int stepsPerFullRotation = 1375000,
-            double voltageCap = 4.97,
+            byte maxAttempts = IMSConstants.ROTARY_VALVE_DEFAULT_MAX_ATTEMPTS,
+            double attemptDelaySecs = IMSConstants.ROTARY_VALVE_DEFAULT_ATTEMPT_DELAY_SECS,
+            int stepsPerFullRotation = IMSConstants.ROTARY_VALVE_DEFAULT_STEPS_PER_FULL_ROTATION,
+            double voltageCap = IMSConstants.ROTARY_VALVE_DEFAULT_VOLTAGE_CAP,
             string name = null,
             string logDirectory = @"C:\SmartLabs\Data\ErrorLogs\")
         {
@@ -61,10 +62,10 @@ namespace Belrador.IMS.Valves
             string name,
             IMSController controller,
             string logDirectory,
-            byte maxAttempts = 4,
-            double attemptDelaySecs = 5,
-            int stepsPerFullRotation = 1375000,
-            double voltageCap = 4.97)
+            byte maxAttempts = IMSConstants.ROTARY_VALVE_DEFAULT_MAX_ATTEMPTS,
+            double attemptDelaySecs = IMSConstants.ROTARY_VALVE_DEFAULT_ATTEMPT_DELAY_SECS,
+            int stepsPerFullRotation = IMSConstants.ROTARY_VALVE_DEFAULT_STEPS_PER_FULL_ROTATION,
+            double voltageCap = IMSConstants.ROTARY_VALVE_DEFAULT_VOLTAGE_CAP)
         {
             return new EightPortValveParametersModel(name, controller, logDirectory)
             {
@@ -85,10 +86,10 @@ namespace Belrador.IMS.Valves
             string name,
             IMSController controller,
             string logDirectory,
-            byte maxAttempts = 4,
-            double attemptDelaySecs = 5,
-            int stepsPerFullRotation = 1375000,
-            double voltageCap = 4.97)
+            byte maxAttempts = IMSConstants.ROTARY_VALVE_DEFAULT_MAX_ATTEMPTS,
+            double attemptDelaySecs = IMSConstants.ROTARY_VALVE_DEFAULT_ATTEMPT_DELAY_SECS,
+            int stepsPerFullRotation = IMSConstants.ROTARY_VALVE_DEFAULT_STEPS_PER_FULL_ROTATION,
+            double voltageCap = IMSConstants.ROTARY_VALVE_DEFAULT_VOLTAGE_CAP)
         {
             return new SixteenPortValveParametersModel(name, controller, logDirectory)
             {

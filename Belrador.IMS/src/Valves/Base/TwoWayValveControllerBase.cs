@@ -1,3 +1,4 @@
+using Belrador.IMS.Constants;
 using Belrador.IMS.Enums;
 using Belrador.IMS.Valves.Exceptions;
 using Belrador.IMS.Valves.TwoWayValves;
@@ -45,7 +46,7 @@ namespace Belrador.IMS.Valves.Base
 			// Reads the configured value, since SetBackLashOffset has already clamped the
 			// controller's own offset to at least 1.
 			if (ValveParameters.BackLashOffset <= 0)
-				SetBackLashOffset(18000);
+				SetBackLashOffset(IMSConstants.ROTARY_VALVE_DEFAULT_BACK_LASH_OFFSET);
 		}
 
 		public int BackLashOffset { get; private set; }

@@ -1,4 +1,5 @@
 using Belrador.Common.Utils;
+using Belrador.IMS.Constants;
 using Belrador.IMS.Controllers;
 using Belrador.IMS.Enums;
 using Belrador.IMS.Valves.ValveParametersBase;
@@ -214,19 +215,19 @@ namespace Belrador.IMS.Valves.Base
 				return;
 
 			if (valveParameters.VoltageWindow <= 0)
-				valveParameters.VoltageWindow = 0.07;
+				valveParameters.VoltageWindow = IMSConstants.ROTARY_VALVE_DEFAULT_VOLTAGE_WINDOW;
 
 			if (valveParameters.MaxAttemptsCount <= 0)
-				valveParameters.MaxAttemptsCount = 4;
+				valveParameters.MaxAttemptsCount = IMSConstants.ROTARY_VALVE_DEFAULT_MAX_ATTEMPTS;
 
 			if (valveParameters.AttemptDelay.TotalSeconds <= 0)
-				valveParameters.AttemptDelay = TimeSpan.FromSeconds(5);
+				valveParameters.AttemptDelay = TimeSpan.FromSeconds(IMSConstants.ROTARY_VALVE_DEFAULT_ATTEMPT_DELAY_SECS);
 
 			if (valveParameters.StepsPerFullRotation <= 0)
-				valveParameters.StepsPerFullRotation = 1375000;
+				valveParameters.StepsPerFullRotation = IMSConstants.ROTARY_VALVE_DEFAULT_STEPS_PER_FULL_ROTATION;
 
 			if (valveParameters.VoltageCap <= 0)
-				valveParameters.VoltageCap = 4.97;
+				valveParameters.VoltageCap = IMSConstants.ROTARY_VALVE_DEFAULT_VOLTAGE_CAP;
 		}
 
 		public void SetRunCurrent(byte value)
