@@ -4,6 +4,7 @@ using Belrador.Common.Enums;
 using Belrador.IMS.Valves;
 using Belrador.MVVM.ViewModels;
 using Belrador.MVVM.ViewModels.Base;
+using Ralsavel.Infrastructure.Constants;
 using Ralsavel.Infrastructure.Directories;
 using Prism.Events;
 
@@ -164,8 +165,8 @@ namespace Ralsavel.Modules.Configuration
 
         private void Initialize()
         {
-            DefaultExtension = "7032.Config";
-            DefaultSelectedExportFormat = "7032.Config";
+            DefaultExtension = FileExtensions.CONFIGURATION_EXTENSION;
+            DefaultSelectedExportFormat = FileExtensions.CONFIGURATION_EXTENSION;
             DefaultFolder = Paths.Current.Configuration;
             // The backing field is set before the publisher exists, so the model is published here.
             _Model = new ConfigurationModel();

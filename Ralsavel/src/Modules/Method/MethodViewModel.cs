@@ -1,5 +1,6 @@
 using Belrador.MVVM.ViewModels;
 using Belrador.MVVM.ViewModels.Base;
+using Ralsavel.Infrastructure.Constants;
 using Ralsavel.Infrastructure.Directories;
 using Ralsavel.Modules.Configuration;
 using System.ComponentModel;
@@ -127,8 +128,8 @@ namespace Ralsavel.Modules.Method
             // Assigns the backing field directly, so the setter does not subscribe;
             // SubscribeToEvents then adds the single handler.
             _Model = new MethodModel();
-            DefaultExtension = "7032.Method";
-            DefaultSelectedExportFormat = "7032.Method";
+            DefaultExtension = FileExtensions.METHOD_EXTENSION;
+            DefaultSelectedExportFormat = FileExtensions.METHOD_EXTENSION;
             DefaultFolder = Paths.Current.Methods;
             SubscribeToEvents();
         }

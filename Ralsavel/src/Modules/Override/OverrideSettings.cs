@@ -1,6 +1,7 @@
 using Belrador.Common.Modules.Override;
 using Belrador.Ftdi;
 using Belrador.Logging;
+using Ralsavel.Infrastructure.Constants;
 using Ralsavel.Infrastructure.Directories;
 using System;
 
@@ -40,8 +41,8 @@ namespace Ralsavel.Modules.Override
 
         protected override void SetFileExtensionAndFolderPath()
         {
-            DefaultExtension = "7032.Override";
-            DefaultSelectedExportFormat = "7032.Override";
+            DefaultExtension = FileExtensions.OVERRIDE_EXTENSION;
+            DefaultSelectedExportFormat = FileExtensions.OVERRIDE_EXTENSION;
             DefaultFolder = Paths.Current.Configuration;
         }
     }

@@ -1,5 +1,6 @@
 using Belrador.MVVM.ViewModels;
 using Belrador.MVVM.ViewModels.Base;
+using Ralsavel.Infrastructure.Constants;
 using Ralsavel.Infrastructure.Directories;
 using Prism.Events;
 using System.ComponentModel;
@@ -105,8 +106,8 @@ namespace Ralsavel.Modules.Temperatures
         private void Initialize()
         {
             // Files use this extension and default to the configuration folder.
-            this.DefaultExtension = "7032.Temps";
-            this.DefaultSelectedExportFormat = "7032.Temps";
+            this.DefaultExtension = FileExtensions.TEMPERATURES_EXTENSION;
+            this.DefaultSelectedExportFormat = FileExtensions.TEMPERATURES_EXTENSION;
             this.DefaultFolder = Paths.Current.Configuration;
 
             // Assigned to the field directly, before the publisher exists, so the Model setter's
