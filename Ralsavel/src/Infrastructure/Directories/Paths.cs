@@ -1,4 +1,5 @@
 using Belrador.Common.Directories;
+using Ralsavel.Infrastructure.Constants;
 
 namespace Ralsavel.Infrastructure.Directories
 {
@@ -16,7 +17,7 @@ namespace Ralsavel.Infrastructure.Directories
 		/// <summary>
 		/// Application data lives in a "7032" subfolder of Data.
 		/// </summary>
-		public override string ApplicationData => Combine(Data, $@"{"7032"}\");
+		public override string ApplicationData => Combine(Data, $@"{AppConstants.APPLICATION_FOLDER_NAME}\");
 
 		public override void CreateDirectories()
 		{

@@ -5,6 +5,7 @@ using Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7032D;
 using Belrador.IMS.Enums;
 using Belrador.IMS.Extensions;
 using Belrador.MVVM.Models.Base;
+using Ralsavel.Infrastructure.Constants;
 using Ralsavel.Infrastructure.Directories;
 using Ralsavel.Infrastructure.Events;
 using Ralsavel.Modules.Configuration;
@@ -161,7 +162,7 @@ namespace Ralsavel.Models.Instruments
 			var configurationItem = new ConfigurationItem(Belrador.Instruments.AutoSamplers.Rotary.Enums.RotaryInletTypes.FiveTwoZero, OverrideSettings.Current.E7032.IsOverrideEnabled, OverrideSettings.Current.Unicard7.Comport, OverrideSettings.Current.StreamController.Comport, OverrideSettings.Current.LoopController.Comport);
 			// Builds the inlet parameters from override settings and the configured valve and GC
 			// types.
-			RotaryInstrumentParametersBase parameters = RotaryInstrumentParametersFactory.Create(EventAggregator, configurationItem, Paths.Current.Calibration, Paths.Current.Configuration, 7, _Configuration.TwoWayValveType, _Configuration.GCType, Paths.Current.Logs, 60);
+			RotaryInstrumentParametersBase parameters = RotaryInstrumentParametersFactory.Create(EventAggregator, configurationItem, Paths.Current.Calibration, Paths.Current.Configuration, AppConstants.BOARD_NUMBER, _Configuration.TwoWayValveType, _Configuration.GCType, Paths.Current.Logs, 60);
 			Instrument7032D = RotaryInstrumentFactory.Create(parameters, isPrimary: false) as Instrument7032D;
 			// Sample safety is switched off on the instrument; heater trips are instead checked
 			// per step in StepBase.

@@ -1,5 +1,6 @@
 using Belrador.Common.Modules.Override;
 using Belrador.Ftdi;
+using Ralsavel.Infrastructure.Constants;
 
 namespace Ralsavel.Modules.Override
 {
@@ -13,10 +14,10 @@ namespace Ralsavel.Modules.Override
         private OverrideMap() : base(OverrideLayout.Columns)
         {
             // The root key "E7032" is the key OverrideSettings uses to look up these items.
-            var rootElement = CreateParameters("E7032", "7032D");
+            var rootElement = CreateParameters(AppConstants.INSTRUMENT_ID, "7032D");
             var children = new System.Collections.Generic.List<IOverrideItemParameters>
             {
-                CreateParameters("Unicard7", (byte)7, "Unicard 7", FtdiChannel.Channel_A),
+                CreateParameters("Unicard7", AppConstants.BOARD_NUMBER, "Unicard 7", FtdiChannel.Channel_A),
                 CreateParameters("IMSStreamController", "Stream Valve", FtdiChannel.Channel_C),
                 CreateParameters("IMSLoopController", "Loop Valve", FtdiChannel.Channel_D)
             };

@@ -21,16 +21,16 @@ namespace Ralsavel.Modules.Override
 
         public static OverrideSettings Current { get; }
 
-        public OverrideItem E7032 => this["E7032"];
+        public OverrideItem E7032 => this[AppConstants.INSTRUMENT_ID];
 
         /// <summary>
         /// Each board lookup uses the root key plus its FTDI channel as set in OverrideMap.
         /// </summary>
-        public OverrideItem Unicard7 => this["E7032", FtdiChannel.Channel_A];
+        public OverrideItem Unicard7 => this[AppConstants.INSTRUMENT_ID, FtdiChannel.Channel_A];
 
-        public OverrideItem StreamController => this["E7032", FtdiChannel.Channel_C];
+        public OverrideItem StreamController => this[AppConstants.INSTRUMENT_ID, FtdiChannel.Channel_C];
 
-        public OverrideItem LoopController => this["E7032", FtdiChannel.Channel_D];
+        public OverrideItem LoopController => this[AppConstants.INSTRUMENT_ID, FtdiChannel.Channel_D];
 
         public override void OnLoadDefaultFileException(Exception ex)
         {
