@@ -60,7 +60,7 @@ namespace Ralsavel.Modules.Configuration
         /// <summary>
         /// Range limits are checked by ValidateProperty when a change arrives.
         /// </summary>
-        [Range(0.0, 9.0)]
+        [Range(ValidationConstants.FLUSH_TIME_MIN, ValidationConstants.FLUSH_TIME_MAX)]
         public double FlushTime
         {
             get => Model.FlushTime;
@@ -97,7 +97,7 @@ namespace Ralsavel.Modules.Configuration
             set => Model.IsCryofocuserEnabled = value;
         }
 
-        [Range(0.0, 50.0)]
+        [Range(ValidationConstants.MAX_PRESSURE_MIN, ValidationConstants.MAX_PRESSURE_MAX)]
         public double MaximumPressure
         {
             get => Model.MaximumPressure;

@@ -1,3 +1,4 @@
+using Ralsavel.Infrastructure.Constants;
 using Ralsavel.Infrastructure.Models.Steps.Base;
 using Ralsavel.Models;
 using Ralsavel.Modules.IdleSetpoints.Process.Parameters;
@@ -53,7 +54,7 @@ namespace Ralsavel.Modules.IdleSetpoints.Process.Steps
             TemperatureZones.RotaryValve.Controller.SetSetpoint(Parameters.Temperatures.IdleRotaryValvePlate);
             TemperatureZones.RotaryValve.Controller.SetHeaterMax(255);
 
-            TemperatureZones.Sample.Controller.SetSetpoint(-220);
+            TemperatureZones.Sample.Controller.SetSetpoint(ValidationConstants.SAMPLE_SHUTOFF_TEMPERATURE_SETPOINT);
             TemperatureZones.Sample.Controller.SetHeaterMax(0);
 
             TemperatureZones.TransferLine.Controller.SetSetpoint(Parameters.Temperatures.IdleTransferLine);
