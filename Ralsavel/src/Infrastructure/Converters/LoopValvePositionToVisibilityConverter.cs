@@ -21,8 +21,7 @@ namespace Ralsavel.Infrastructure.Converters
 			if (parameter == null) return Visibility.Hidden;
 
             // A boxed integer or string does not match the pattern and gives Hidden.
-            var x = value;
-            switch (x)
+            switch (value)
 			{
                 case LoopValvePositions loopValvePositions:
                     valvePosition = loopValvePositions;

@@ -71,8 +71,7 @@ namespace Ralsavel.Models.Instruments
 			{
 				// SetProperty returns false for an unchanged value, so repeated voltage updates
 				// that decode to the same position publish no event.
-				var stateChanged = SetProperty(ref _LoopValvePosition, value);
-				if (stateChanged) RaiseRotaryLoopValveChangedEvent();
+				if (SetProperty(ref _LoopValvePosition, value)) RaiseRotaryLoopValveChangedEvent();
 			}
 		}
 
@@ -84,8 +83,7 @@ namespace Ralsavel.Models.Instruments
 			}
 			private set
 			{
-				var stateChanged = SetProperty(ref _StreamValvePosition, value);
-				if (stateChanged) RaiseRotaryStreamValveChangedEvent();
+				if (SetProperty(ref _StreamValvePosition, value)) RaiseRotaryStreamValveChangedEvent();
 			}
 		}
 

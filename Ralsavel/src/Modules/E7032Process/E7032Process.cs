@@ -63,9 +63,7 @@ namespace Ralsavel.Modules.E7032Process {
             // by MethodViewModel.
             var sharedParameters = CreateParameters(item);
 
-            var otStepItem = E7032StepItemsFactory.Create();
-
-            PublishStepItems(otStepItem, 0);
+            PublishStepItems(E7032StepItemsFactory.Create(), 0);
 
             if (!isCancelled)
                 if (!PerformWork(new S01_WaitingForGCReady(_Core, sharedParameters)))
@@ -136,12 +134,10 @@ namespace Ralsavel.Modules.E7032Process {
             if (!methodViewModel.LoadFromPath(item.MethodName))
                 throw new Exception(methodViewModel.FileErrorMessage);
 
-            var e7032Parameters = new E7032Parameters(configurationModel, ProcessStatusPublisher, temperaturesModel, item)
+            return new E7032Parameters(configurationModel, ProcessStatusPublisher, temperaturesModel, item)
             {
                 Method = methodViewModel.ShallowCloneOfUnderLyingModel()
             };
-
-            return e7032Parameters;
         }
     }
 }

@@ -76,9 +76,7 @@ namespace Ralsavel.Modules.E7032Process.Steps {
 
         private bool IsGCReady()
         {
-            var result = GCController.IsGCReadyB;
-
-            return result;
+            return GCController.IsGCReadyB;
         }
     }
 }
