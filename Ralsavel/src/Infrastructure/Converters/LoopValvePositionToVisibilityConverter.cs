@@ -30,9 +30,9 @@ namespace Ralsavel.Infrastructure.Converters
 					return Visibility.Hidden;
 			}
             
-            string valuePosition = parameter.ToString();
+            string parameterPosition = parameter.ToString();
 			
-			if (valvePosition.ToString() == valuePosition)
+			if (valvePosition.ToString() == parameterPosition)
 				return Visibility.Visible;
 			
 				return Visibility.Hidden;
