@@ -31,12 +31,12 @@ namespace Ralsavel.Models
         internal Core(
             IEventAggregator eventAggregator, 
             Instrument instrument, 
-            ConfigurationViewModel configurationModel, 
+            ConfigurationViewModel configurationViewModel, 
             RotaryValveCalibrationViewModel rotaryValveCalibrationViewModel
             ) : base(eventAggregator, instrument)
 
         {
-            ConfigurationViewModel = configurationModel;
+            ConfigurationViewModel = configurationViewModel;
             RotaryValveCalibrationViewModel = rotaryValveCalibrationViewModel;
             IsTestMode = Settings.Default.IsTestMode;
             Initialize();

@@ -26,10 +26,10 @@ namespace Ralsavel.Models
         /// <summary>
         /// The core timer ticks every 500, in TimerBase units.
         /// </summary>
-        internal CoreBase(IEventAggregator eventAggreggator, Instrument instrument) : base(new ProcessStatusPublisher(eventAggreggator, "Core", "Default"), 500)
+        internal CoreBase(IEventAggregator eventAggregator, Instrument instrument) : base(new ProcessStatusPublisher(eventAggregator, "Core", "Default"), 500)
         {
             _Instrument = instrument;
-            EventAggregator = eventAggreggator;
+            EventAggregator = eventAggregator;
             SafetyTrippedSubscriber = new SafetyTrippedSubscriber(EventAggregator, "SafetyTrippedSubscriber");
         }
 
