@@ -17,9 +17,9 @@ namespace Ralsavel.Infrastructure.Enums
         /// None gives an empty string, which is why the options list offers only Absolute and
         /// Factor.
         /// </summary>
-        internal static string GetDisplayName(this DilutionTypes pressurizeType)
+        internal static string GetDisplayName(this DilutionTypes dilutionType)
         {
-            switch (pressurizeType)
+            switch (dilutionType)
             {
                 case DilutionTypes.Absolute:
                     return "Absolute";
