@@ -141,13 +141,13 @@ namespace Ralsavel.Modules.Configuration
             Model.SetDefaultValues();
         }
 
-        #region pirvate methods
+        #region private methods
 
         /// <summary>
         /// Changes arrive through the publisher rather than the model, so the model must be
         /// published for edits to mark the file unsaved.
         /// </summary>
-        private void _Pub_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        private void Publisher_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             ValidateProperty(e.PropertyName);
             RequireSave = true;
@@ -183,17 +183,17 @@ namespace Ralsavel.Modules.Configuration
         private void SubscribeToEvents()
         {
             if (_Publisher != null)
-                _Publisher.PropertyChanged += _Pub_PropertyChanged;
+                _Publisher.PropertyChanged += Publisher_PropertyChanged;
             ErrorsChanged += ConfigurationViewModel_ErrorsChanged;
         }
 
         private void UnsubscribeFromEvents()
         {
             if (_Publisher != null)
-                _Publisher.PropertyChanged -= _Pub_PropertyChanged;
+                _Publisher.PropertyChanged -= Publisher_PropertyChanged;
             ErrorsChanged -= ConfigurationViewModel_ErrorsChanged;
         }
 
-        #endregion pirvate methods
+        #endregion private methods
     }
 }
