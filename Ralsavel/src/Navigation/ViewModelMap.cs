@@ -26,7 +26,7 @@ namespace Ralsavel.Navigation
         /// Pressurize and backflush view models take their process from the builder's process map,
         /// so it must be built first.
         /// </summary>
-        internal ViewModelMap(IEventAggregator eventAggregator, Instrument instrument, Core core, ProcessMap process)
+        internal ViewModelMap(IEventAggregator eventAggregator, Instrument instrument, Core core, ProcessMap processMap)
         {
             AddMapItem(Views.Configuration, core.ConfigurationViewModel);
             // Override uses the shared settings singleton rather than a new instance.
@@ -48,10 +48,10 @@ namespace Ralsavel.Navigation
 
             // Diagnostics, pressurize and backflush must be created before the display view model,
             // which takes all three.
-            var pressurizeViewModel = new PressurizeViewModel(eventAggregator, process.GetProcess<PressurizeProcess>());
+            var pressurizeViewModel = new PressurizeViewModel(eventAggregator, processMap.GetProcess<PressurizeProcess>());
             AddMapItem(Views.Pressurize, pressurizeViewModel);
 
-            var backflushViewModel = new BackflushViewModel(eventAggregator, process.GetProcess<BackflushProcess>(), core.ConfigurationViewModel.ShallowCloneOfUnderLyingModel());
+            var backflushViewModel = new BackflushViewModel(eventAggregator, processMap.GetProcess<BackflushProcess>(), core.ConfigurationViewModel.ShallowCloneOfUnderLyingModel());
             AddMapItem(Views.Backflush, backflushViewModel);
 
             var displayViewModel = new TabDisplayViewModel(eventAggregator, core.ConfigurationViewModel.ShallowCloneOfUnderLyingModel(), diagnosticsViewModel, pressurizeViewModel, backflushViewModel);
