@@ -129,21 +129,21 @@ namespace Ralsavel.Infrastructure.Models.Steps.Base
         /// </summary>
         protected virtual bool SetError(string value, bool isErrored = true)
         {
-            var str = string.Empty;
+            var message = string.Empty;
 
             if(value.Contains("Error:"))
             {
-                str = $"{UniqueId}) {value}";
+                message = $"{UniqueId}) {value}";
             }
             else
             {
-                str = $"{UniqueId}) Error: {value}";
+                message = $"{UniqueId}) Error: {value}";
             }
 
             // Callers can pass false to record the message through the error path without marking
             // the step errored.
             IsErrored = isErrored;
-            return base.SetError(str);
+            return base.SetError(message);
         }
 
         /// <summary>
