@@ -20,7 +20,7 @@ namespace Ralsavel.Modules.Method
         private double _SampleTransferDuration;
         private double _InjectionDuration;
         private double _InletFlushDuration;
-        private bool _IsEnableCryofocus;
+        private bool _IsUseCryofocuser;
         private double _FocusingTemperature;
         private double _DesorptionTemperature;
         private double _SampleTemperature;
@@ -66,13 +66,10 @@ namespace Ralsavel.Modules.Method
             set { SetProperty(ref _InletFlushDuration, value); }
         }
 
-        /// <summary>
-        /// Stored in the cryofocus flag field; the property name differs from the field name.
-        /// </summary>
         public bool IsUseCryofocuser
         {
-            get { return _IsEnableCryofocus; }
-            set { SetProperty(ref _IsEnableCryofocus, value); }
+            get { return _IsUseCryofocuser; }
+            set { SetProperty(ref _IsUseCryofocuser, value); }
         }
 
         public double FocusingTemperature
