@@ -61,7 +61,7 @@ namespace Ralsavel.Infrastructure.Enums
                     return 3;
 
                 case DilutionFactors.Four:
-                    return 4; ;
+                    return 4;
 
                 default:
                     break;
