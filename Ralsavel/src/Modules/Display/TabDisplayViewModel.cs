@@ -39,14 +39,14 @@ namespace Ralsavel.Modules.Display
         public TabDisplayViewModel(
             IEventAggregator eventAggregator,
             IConfigurationModel configuration,
-            DiagnosticsViewModel diangnosticsVM,
+            DiagnosticsViewModel diagnosticsVM,
             PressurizeViewModel pressurizeVM,
             BackflushViewModel backflushVM) : base(eventAggregator)
         {
             // At design time nothing is assigned and Initialize is skipped.
             if (IsDesignTime) return;
 
-            DiagnosticsViewModel = diangnosticsVM;
+            DiagnosticsViewModel = diagnosticsVM;
             PressurizeViewModel = pressurizeVM;
             BackflushViewModel = backflushVM;
 
