@@ -201,8 +201,8 @@ namespace Ralsavel.Modules.Sequence
             }
             else if (nextRowValue >= TWOPOS_INDEX_ADJUSTMENT + 1)
             {
-                int nextRowValue2 = DetermineNextPositionAsByte(count, nextRowValue - 16, TWOPOS_INDEX_ADJUSTMENT) + 16;
-                item.Position = (E7032Positions)Enum.Parse(typeof(E7032Positions), nextRowValue2.ToString());
+                int nextPositionValue = DetermineNextPositionAsByte(count, nextRowValue - TWOPOS_INDEX_ADJUSTMENT, TWOPOS_INDEX_ADJUSTMENT) + TWOPOS_INDEX_ADJUSTMENT;
+                item.Position = (E7032Positions)Enum.Parse(typeof(E7032Positions), nextPositionValue.ToString());
             }
         }
 
