@@ -3,6 +3,7 @@ using Belrador.Common.Modules.Sequence.ViewModels;
 using Belrador.Instruments.AutoSamplers.Rotary.Enums;
 using Belrador.MVVM.Commands;
 using Ralsavel.Controls;
+using Ralsavel.Infrastructure.Constants;
 using Ralsavel.Infrastructure.Directories;
 using Prism.Events;
 using System;
@@ -54,8 +55,8 @@ namespace Ralsavel.Modules.Sequence
         #region Initialization
         private void Initialize()
         {
-            DefaultExtension = "7032.Seq";
-            DefaultSelectedExportFormat = "7032.Seq";
+            DefaultExtension = FileExtensions.SEQUENCE_EXTENSION;
+            DefaultSelectedExportFormat = FileExtensions.SEQUENCE_EXTENSION;
             DefaultFolder = Paths.Current.Sequences;
             Model = new SequenceModel();
             AddDefaultSequenceItems();
@@ -137,7 +138,7 @@ namespace Ralsavel.Modules.Sequence
         {
             var openFileDialog = new OpenFileDialog()
             {
-                DefaultExt = "7032.Method",
+                DefaultExt = FileExtensions.METHOD_EXTENSION,
                 Filter = BuildDialogFilter(),
                 FilterIndex = 1,
                 InitialDirectory = Paths.Current.Methods,
@@ -167,7 +168,7 @@ namespace Ralsavel.Modules.Sequence
 
         private string BuildDialogFilter()
         {
-            string methodExtension = string.Format("{0} (*.{1})|*.{1}", "7032.Method", "7032.Method");
+            string methodExtension = string.Format("{0} (*.{1})|*.{1}", FileExtensions.METHOD_EXTENSION, FileExtensions.METHOD_EXTENSION);
             return methodExtension + "|All files (*.*)|*.*";
         }
 

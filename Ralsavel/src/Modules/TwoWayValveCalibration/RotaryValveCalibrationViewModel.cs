@@ -1,4 +1,5 @@
 using Belrador.MVVM.ViewModels.Base;
+using Ralsavel.Infrastructure.Constants;
 using System.ComponentModel;
 
 namespace Ralsavel.Modules.TwoWayValveCalibration
@@ -81,8 +82,8 @@ namespace Ralsavel.Modules.TwoWayValveCalibration
 
         private void Initialize()
         {
-            DefaultExtension = "7032.RotaryCal";
-            DefaultSelectedExportFormat = "7032.RotaryCal";
+            DefaultExtension = FileExtensions.ROTARY_VALVE_CAL_EXTENSION;
+            DefaultSelectedExportFormat = FileExtensions.ROTARY_VALVE_CAL_EXTENSION;
             DefaultFolder = Ralsavel.Infrastructure.Directories.Paths.Current.Configuration;
 
             // Assigning through the property attaches the change handler to the new model.
