@@ -97,9 +97,9 @@ namespace Ralsavel.Modules.Sequence
             return reportSource;
         }
 
-        private void Save(String @extension, InstanceReportSource report)
+        private void Save(String extension, InstanceReportSource report)
         {
-            string lowerExtension = @extension.ToLower();
+            string lowerExtension = extension.ToLower();
             ReportProcessor reportProcessor = new ReportProcessor();
             // The parameter is upper-cased as the rendering format, so "pdf" renders as "PDF".
             // Rendering runs before the dialog opens, even if the user then cancels.
