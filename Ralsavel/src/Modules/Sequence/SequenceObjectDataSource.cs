@@ -32,12 +32,9 @@ namespace Ralsavel.Modules.Sequence
             {
                 //this function gets invoked twice when programmatically binding object as data source to grid;
                 //that is why it is necessary to handle null values in the custom query.
-                List<SequenceItem> result = obj.Collection
-                                               .Where(t => t.Status != SequenceStatus.Deleted)
-                                               .ToList();
-
-
-                return result;
+                return obj.Collection
+                          .Where(t => t.Status != SequenceStatus.Deleted)
+                          .ToList();
             }
         }
     }
