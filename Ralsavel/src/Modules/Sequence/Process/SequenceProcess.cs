@@ -186,8 +186,7 @@ namespace Ralsavel.Modules.Sequence.Process {
             {
                 item.StartTime = DateTime.Now;
 
-                var p = new E7032Process(EventAggregator, _Core);
-                isCancelled = StartSubProcess(p, item);
+                isCancelled = StartSubProcess(new E7032Process(EventAggregator, _Core), item);
 
                 item.EndTime = DateTime.Now;
             }
