@@ -297,7 +297,7 @@ namespace Ralsavel.Modules.Pressurize
         /// <summary>
         /// Unsubscribes to event publications
         /// </summary>
-        private void UnsubscribesFromEvents()
+        private void UnsubscribeFromEvents()
         {
             base.PropertyChanged -= new PropertyChangedEventHandler(PressurizeViewModel_PropertyChanged);
 
@@ -406,7 +406,7 @@ namespace Ralsavel.Modules.Pressurize
             {
                 if (disposing)
                 {
-                    UnsubscribesFromEvents();
+                    UnsubscribeFromEvents();
                     PressureSensors?.Dispose();
                     Valves?.Dispose();
                 }
