@@ -21,7 +21,7 @@ namespace Ralsavel.Modules.Pressurize.Process.Steps
         /// </summary>
         readonly Stopwatch _StageStopwatch;
 
-        S02_Pressurize.Stages _CurrentStage;
+        Stages _CurrentStage;
 
         /// <summary>
         ///  Default constructor for a step in the internal process method
