@@ -4,7 +4,7 @@ namespace Ralsavel.Modules.Pressurize {
     public partial class PressurizeWizardView : UserControl
     {
         /// <summary>
-        /// Code-behind only loads the XAML, which holds an empty grid.
+        /// Code-behind only loads the XAML.
         /// </summary>
         public PressurizeWizardView()
         {
