@@ -3,6 +3,7 @@ using Belrador.Common.Modules.Navigation.LeftNavBar.ViewModels;
 using Belrador.Common.Modules.Process.Commands;
 using Belrador.Instruments.AutoSamplers.Rotary.Enums;
 using Belrador.MVVM.Commands;
+using Ralsavel.Infrastructure.Constants;
 using Ralsavel.Infrastructure.Events;
 using Ralsavel.Modules.Configuration;
 using Prism.Events;
@@ -225,11 +226,11 @@ namespace Ralsavel.Modules.Backflush
             double totalMinutes = 0;
             if (IsBackflushFrontPositions)
             {
-                totalMinutes += (_Configuration.BackflushFlushTimePerPosition + SSV_MOVE_DURATION_MIN) * 12;
+                totalMinutes += (_Configuration.BackflushFlushTimePerPosition + SSV_MOVE_DURATION_MIN) * AppConstants.NUM_FRONT_STREAM_POSITIONS;
             }
             if (IsBackflushBackPositions)
             {
-                totalMinutes += (_Configuration.BackflushFlushTimePerPosition + SSV_MOVE_DURATION_MIN) * 9;
+                totalMinutes += (_Configuration.BackflushFlushTimePerPosition + SSV_MOVE_DURATION_MIN) * AppConstants.NUM_BACK_STREAM_POSITIONS;
             }
 
             // Rounds to hundredths of a minute before converting, so the seconds shown are stable.

@@ -1,5 +1,6 @@
 using Belrador.Common.Modules.Process;
 using Belrador.Instruments.AutoSamplers.Rotary.Enums;
+using Ralsavel.Infrastructure.Constants;
 using Ralsavel.Modules.Backflush.Process.Parameters;
 using Ralsavel.Modules.Backflush.Process.Steps;
 using Ralsavel.Models;
@@ -69,7 +70,7 @@ namespace Ralsavel.Modules.Backflush.Process
             {
                 // Front only: up to 12 positions whose names start with "One", in enum order,
                 // matching the x 12 in the estimate.
-                var backFlushPositions = allValves.Where(x => x.ToString().StartsWith("One")).Take(12);
+                var backFlushPositions = allValves.Where(x => x.ToString().StartsWith("One")).Take(AppConstants.NUM_FRONT_STREAM_POSITIONS);
                 foreach (var position in backFlushPositions)
                 {
                     param.Position = position;
@@ -80,7 +81,7 @@ namespace Ralsavel.Modules.Backflush.Process
             {
                 // Back only: up to 9 positions whose names start with "Two", matching the x 9 in
                 // the estimate.
-                var backFlushPositions = allValves.Where(x => x.ToString().StartsWith("Two")).Take(9);
+                var backFlushPositions = allValves.Where(x => x.ToString().StartsWith("Two")).Take(AppConstants.NUM_BACK_STREAM_POSITIONS);
                 foreach (var position in  backFlushPositions)
                 {
                     param.Position = position;
