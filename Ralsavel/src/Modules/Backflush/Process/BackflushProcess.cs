@@ -123,8 +123,7 @@ namespace Ralsavel.Modules.Backflush.Process
             // Steps read a copy of the configuration taken at start, so edits made during a run do
             // not affect it.
             var configuration = _Core.ConfigurationViewModel.ShallowCloneOfUnderLyingModel();
-            var param = new BackflushParameters(configuration, ProcessStatusPublisher);
-            return param;
+            return new BackflushParameters(configuration, ProcessStatusPublisher);
         }
     }
 }
