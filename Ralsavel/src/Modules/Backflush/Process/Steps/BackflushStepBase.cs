@@ -14,10 +14,10 @@ namespace Ralsavel.Modules.Backflush.Process.Steps
 
         internal void UpdateProcessElapsedTime()
         {
-            // Despite its name, timeLeft is the time elapsed since ProcessStartTime; the view
-            // model subtracts it from the estimate.
-            var timeLeft = DateTime.Now - Parameters.ProcessStartTime;
-            EventAggregator.GetEvent<ProcessElapsedTimeChangedEvent>().Publish(new ProcessElapsedTimeEventArgs(timeLeft, "BackflushProcess"));
+            // The time elapsed since ProcessStartTime; the view model subtracts it from the
+            // estimate.
+            var elapsed = DateTime.Now - Parameters.ProcessStartTime;
+            EventAggregator.GetEvent<ProcessElapsedTimeChangedEvent>().Publish(new ProcessElapsedTimeEventArgs(elapsed, "BackflushProcess"));
         }
     }
 }
