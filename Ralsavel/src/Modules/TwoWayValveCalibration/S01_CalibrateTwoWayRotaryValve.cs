@@ -211,9 +211,9 @@ namespace Ralsavel.Modules.TwoWayValveCalibration
 
             // The values are non-null here: both recording stages have returned false and the
             // target was set just before.
-            double avgVoltDiff = GetAndStoreVoltageDifferentials(_StartVoltage.Value, _TargetVoltage.Value, _EndVoltage.Value);
+            double voltDiff = GetAndStoreVoltageDifferentials(_StartVoltage.Value, _TargetVoltage.Value, _EndVoltage.Value);
 
-            string msg = "From [" + _CurrentStartPosition.ToString() + "][" + _StartVoltage.Value.ToString("N3") + "] To [" + _CurrentTargetPosition.ToString() + "][" + _TargetVoltage.GetValueOrDefault().ToString("N3") + "] End[" + _EndVoltage.Value.ToString("N3") + "] Volt Diff[" + avgVoltDiff.ToString("N3") + "]";
+            string msg = "From [" + _CurrentStartPosition.ToString() + "][" + _StartVoltage.Value.ToString("N3") + "] To [" + _CurrentTargetPosition.ToString() + "][" + _TargetVoltage.GetValueOrDefault().ToString("N3") + "] End[" + _EndVoltage.Value.ToString("N3") + "] Volt Diff[" + voltDiff.ToString("N3") + "]";
             WriteToLogs(msg);
 
             ResetForNewTargetPosition();
