@@ -149,14 +149,12 @@ namespace Ralsavel.Modules.TwoWayValveCalibration
 
         private TwoWayValveCalibrationParameters CreateParameters(bool manualSet)
         {
-            TwoWayValveCalibrationParameters parameters = new TwoWayValveCalibrationParameters(_Core.ConfigurationViewModel.ShallowCloneOfUnderLyingModel(), ProcessStatusPublisher)
+            return new TwoWayValveCalibrationParameters(_Core.ConfigurationViewModel.ShallowCloneOfUnderLyingModel(), ProcessStatusPublisher)
             {
                 RotaryValveCalibrationViewModel = _Core.RotaryValveCalibrationViewModel,
                 SetUserParametersOnly = manualSet,
                 UserParameters = this
             };
-
-            return parameters;
         }
 
         private void CleanUp(bool isCancelled)
