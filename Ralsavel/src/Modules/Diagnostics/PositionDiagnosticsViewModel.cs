@@ -3,6 +3,7 @@ using Belrador.Common.Utils;
 using Belrador.Instruments.AutoSamplers.Rotary.Enums;
 using Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7016;
 using Belrador.Instruments.AutoSamplers.Rotary.Interfaces.E7032D;
+using Ralsavel.Infrastructure.Constants;
 using Ralsavel.Infrastructure.Events;
 using Ralsavel.Infrastructure.ViewModels.Base;
 using Ralsavel.Models.Instruments;
@@ -489,7 +490,7 @@ namespace Ralsavel.Modules.Diagnostics
         /// <summary>
         /// Default run current, within the 0..100 clamp.
         /// </summary>
-        private int _TwoWayRunCurrent = 60;
+        private int _TwoWayRunCurrent = AppConstants.RUN_CURRENT;
 
         #endregion
     }

@@ -1,6 +1,7 @@
 using Belrador.MVVM.Interfaces;
 using Belrador.MVVM.Models;
 using Prism.Mvvm;
+using Ralsavel.Infrastructure.Constants;
 
 namespace Ralsavel.Modules.TwoWayValveCalibration
 {
@@ -63,7 +64,7 @@ namespace Ralsavel.Modules.TwoWayValveCalibration
         {
             StepsPerRotation = 725000;
             MovementOffset = 10000;
-            RunCurrent = 60;
+            RunCurrent = AppConstants.RUN_CURRENT;
         }
 
         public RotaryValveCalibrationData ShallowClone() => MemberwiseClone() as RotaryValveCalibrationData;
