@@ -268,15 +268,15 @@ namespace Ralsavel.Modules.Diagnostics
         {
             try
             {
-                bool Success = false;
+                bool success = false;
                 _Instrument.Instrument7032D.ResetRotaryValveCounters();
-                while (!Success)
+                while (!success)
                 {
-                    Success = _Instrument.Instrument7032D.SetStreamPositionAndGetSuccess(position, false);
+                    success = _Instrument.Instrument7032D.SetStreamPositionAndGetSuccess(position, false);
                     StreamValveMessage = _Instrument.Instrument7032D.StreamSelectStatusMessage;
                 }
 
-                if (Success) StreamValveMessage = "Success";
+                if (success) StreamValveMessage = "Success";
             }
             catch (Exception ex)
             {
